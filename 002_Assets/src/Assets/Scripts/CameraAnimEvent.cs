@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraAnimEvent : MonoBehaviour {
+
+	public GameObject b;
+	public string message = "onCameraAnimFinished";
+	
+	public void onAnimFinished() {
+		b.SendMessage(message);
+	}
+}

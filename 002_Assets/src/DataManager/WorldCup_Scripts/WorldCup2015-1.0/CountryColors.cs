@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CountryColors : MonoBehaviour {
+	public Color[] teamColors;
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
