@@ -126,7 +126,7 @@ public class WikiController : MonoBehaviour
 
 				ResetAllPanels ();
 
-				if (wikiManager.getWikiCategories () [getCategoryId () + currentWindow * 5].categoryType == CategoryType.Category) {
+				if (wikiManager.getWikiCategories () [getCategoryId () + currentWindow * 5].categoryType == CategoryType.COMPOSITE) {
 					CategorySelected (getCategoryId ());
 					isInCategory = false;
 					Debug.Log("case 21");
@@ -174,7 +174,7 @@ public class WikiController : MonoBehaviour
 		
 		int index = currentWindow * 5 + categoryId;
 		
-		if(wikiManager.getWikiCategories () [index].categoryType == CategoryType.Category)
+		if(wikiManager.getWikiCategories () [index].categoryType == CategoryType.COMPOSITE)
 		{
 			System.Collections.Generic.List<WikiItem> wikiItems;
 			wikiItems = wikiManager.getWikiCategories () [index].getWikiItems ();

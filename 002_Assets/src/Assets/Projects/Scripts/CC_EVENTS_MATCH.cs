@@ -1,0 +1,5 @@
+public enum CC_EVENTS_MATCH
+{
+	MATCH,
+	TUTORIAL_MATCH
+}

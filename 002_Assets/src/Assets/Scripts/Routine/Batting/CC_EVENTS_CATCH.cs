@@ -1,0 +1,6 @@
+public enum CC_EVENTS_CATCH
+{
+	CATCH,
+	RESULT,
+	TRAVEL_TIME
+}
