@@ -58,6 +58,6 @@ namespace UnityEngine.EventSystems
 	}
 }
 
-// Namespaces that files import and of which nothing is used.
-namespace UnityEngine.SceneManagement { }
-namespace UnityEngine.SocialPlatforms { }
+// Namespaces that files import and of which nothing is used (a namespace exists only through a type).
+namespace UnityEngine.SceneManagement { class Imported { } }
+namespace UnityEngine.SocialPlatforms { class Imported { } }
