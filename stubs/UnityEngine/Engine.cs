@@ -306,7 +306,8 @@ namespace UnityEngine
 					m.started = true;
 					Safe (() => { if (Message (m, "Start", null) is IEnumerator e) StartCoroutine (m, e); });
 				}
-			foreach (MonoBehaviour m in Behaviours ()) if (m.started && m.isActiveAndEnabled && !m.destroyed) Safe (() => Message (m, "Update", null));
+			foreach (string message in new[] { "FixedUpdate", "Update" })
+				foreach (MonoBehaviour m in Behaviours ()) if (m.started && m.isActiveAndEnabled && !m.destroyed) Safe (() => Message (m, message, null));
 			RunCoroutines (false);
 			foreach (PendingInvoke i in invokes.Where (i => i.time <= Time.time).ToList ()) {
 				if (i.repeat >= 0) i.time += Math.Max (i.repeat, FrameTime); else invokes.Remove (i);
