@@ -564,7 +564,7 @@ public partial class MatchSim : MonoBehaviour {
             } 
             
             recordScore(ballScore);
-            updateStrikeEnd (ballScore);
+            updateStrikeEnd (ballScore, false);
             switchOver();
             
             if (MiniMatchSystem.instance != null)
