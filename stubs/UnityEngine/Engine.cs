@@ -70,10 +70,11 @@ namespace UnityEngine
 			return c;
 		}
 
+		// A script by its class name: the game's own first, then the stand-ins it references.
 		public static Type FindType (string name)
 		{
-			Type t = gameAssembly?.GetTypes ().FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
-			return t ?? typeof (Object).Assembly.GetTypes ().FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
+			var assemblies = new[] { gameAssembly }.Concat (gameAssembly.GetReferencedAssemblies ().Select (Assembly.Load));
+			return assemblies.SelectMany (a => a.GetTypes ()).FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
 		}
 
 		internal static IEnumerable<Component> ActiveComponents (Type type)
