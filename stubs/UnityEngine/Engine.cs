@@ -72,8 +72,12 @@ namespace UnityEngine
 
 		public static Type FindType (string name)
 		{
-			Type t = gameAssembly?.GetTypes ().FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
-			return t ?? typeof (Object).Assembly.GetTypes ().FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
+			// the game's scripts first, then those of the assemblies it builds on that build on the stand-in (stubs/Sdk), then Unity's
+			string unity = typeof (Object).Assembly.GetName ().Name;
+			var where = gameAssembly == null ? new List<Assembly> () : new List<Assembly> { gameAssembly };
+			if (gameAssembly != null) where.AddRange (gameAssembly.GetReferencedAssemblies ().Where (a => a.Name != unity).Select (Assembly.Load).Where (a => a.GetReferencedAssemblies ().Any (r => r.Name == unity)));
+			where.Add (typeof (Object).Assembly);
+			return where.SelectMany (a => a.GetTypes ()).FirstOrDefault (x => x.Name == name && typeof (Component).IsAssignableFrom (x));
 		}
 
 		internal static IEnumerable<Component> ActiveComponents (Type type)
