@@ -66,6 +66,8 @@ public class DataManager : MonoBehaviour
 		weldaRel = new WeldaRel ();
 		inventory = new Inventory ();
 		inGameObjectives = new InGameObjectives ();
+		//the teams are there before a game is created or loaded (country selection shows them)
+		createWorld ();
 	}
 
 	//a new game: the world, its squads and fixtures, empty stats; purchases and carried-over coins stay
