@@ -1,0 +1,88 @@
+using System.Collections;
+using Xunit;
+
+public class GameStateTests
+{
+	static dynamic DM { get { return ChainFact.DM; } }
+
+	[ChainFact]
+	public void SavedGameComesBackWhole ()
+	{
+		StartChainTests.NewCareer ();
+		DM.playerCareer.money = 123;
+		DM.playerCareer.playerBatStats.runs = 77;
+		DM.calender.weekNumber = 5;
+		DM.playerHistory.skillPoints = 9;
+		DM.SavePlayerCareerStats (); DM.SaveCalender (); DM.SavePlayerHistoryStats ();
+		DM.resetDataManager ();
+		Assert.Null (DM.playerCareer);
+		DM.LoadSquadManager (); DM.LoadCountryManager (); DM.LoadCalender (); DM.LoadPlayerCareerStats (); DM.LoadPlayerHistoryStats ();
+		Assert.Equal ("Ravi", (string)DM.playerCareer.name);
+		Assert.Equal (123, (int)DM.playerCareer.money);
+		Assert.Equal (77, (int)DM.playerCareer.playerBatStats.runs);
+		Assert.Equal (5, (int)DM.calender.weekNumber);
+		Assert.Equal (9, (int)DM.playerHistory.skillPoints);
+		Assert.Equal ("Bangladesh", (string)DM.countryManager.getCountry (0).getTeam (2).name);
+		// the loaded squad holds the loaded player himself
+		Assert.True (((System.Collections.IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
+	}
+
+	[ChainFact]
+	public void DoublerDoublesRewardsForLife ()
+	{
+		var game = StartChainTests.NewCareer ();
+		Assert.Equal (1, (int)DM.playerCareer.getMoneyMultiplier ());
+		DM.doublerBought ();
+		Assert.Equal (2, (int)DM.playerCareer.getMoneyMultiplier ());
+		new Game (game.data);
+		Assert.Equal (1, (int)DM.doubler);
+	}
+
+	[ChainFact]
+	public void MoodFollowsEnergyAndTheRolesForm ()
+	{
+		StartChainTests.NewCareer ();
+		dynamic p = DM.playerCareer;
+		p.energy = 100f; p.bowlingForm = 90f; p.battingForm = 0f;
+		p.calculateAttitude ();
+		Assert.Equal (5f, (float)p.attitude);
+		p.energy = 30f; p.bowlingForm = 20f;
+		p.calculateAttitude ();
+		Assert.Equal (2f, (float)p.attitude);
+		p.playingRole = 0;
+		p.calculateAttitude ();
+		Assert.Equal (1f, (float)p.attitude);
+	}
+
+	[ChainFact]
+	public void GroupsOrderByPointsThenNetRunRateAndTheBestFourPlayQuarterFinals ()
+	{
+		StartChainTests.NewCareer ();
+		dynamic t = DM.calender.playerCurrentTournament;
+		dynamic country = DM.countryManager.getCountry (0);
+		Assert.Equal (29, (int)t.groupEndWeek);
+		Assert.Equal (36, (int)t.endWeek);
+		Assert.Equal (42 + 4 + 2 + 1, Count (t.tournamentFixture));
+		// Bangladesh (2) plays in group A: 0 1 2 3 6 8 10
+		country.getTeam (2).tPoints = 6; country.getTeam (2).tNetRunRate = 0.5f;
+		country.getTeam (10).tPoints = 6; country.getTeam (10).tNetRunRate = 1.2f;
+		country.getTeam (1).tPoints = 8;
+		country.getTeam (3).tPoints = 4;
+		t.setTheStanding ();
+		Assert.Equal (new[] { 1, 10, 2, 3 }, new[] { (int)t.g1Standings [0], (int)t.g1Standings [1], (int)t.g1Standings [2], (int)t.g1Standings [3] });
+		Assert.True ((bool)t.playerTeamInGroup1);
+		t.weekNumber = 29;
+		t.updateWeek ();
+		dynamic qf = t.tournamentFixture [29] [0];
+		Assert.Equal (1, (int)qf.homeTeamId);
+		Assert.True ((bool)DM.squadManager.playerTeamQualifyToQF);
+		Assert.Equal (-1, (int)t.tournamentFixture [35] [0].homeTeamId);
+	}
+
+	static int Count (IList weeks)
+	{
+		int n = 0;
+		foreach (IList w in weeks) n += w.Count;
+		return n;
+	}
+}

@@ -1,0 +1,99 @@
+using System.IO;
+using Xunit;
+
+public class StartChainTests
+{
+	static dynamic DM { get { return ChainFact.DM; } }
+
+	// a new World Cup career from the start screen: third team, bowler, named Ravi
+	internal static Game NewCareer ()
+	{
+		var game = new Game ();
+		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ArrowRightButton",
+			"call CountrySelection.ContinueButton", "call PlayerInfo_WC.rightClicked", "input InputField Ravi",
+			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked");
+		return game;
+	}
+
+	[ChainFact]
+	public void StartMenuOptionsTutorialAndNoContinueWithoutSave ()
+	{
+		var game = new Game ();
+		Assert.Equal ("Start_WC", game.Scene);
+		Assert.Equal ("PLAY", game.Text ("Start/Play/Text"));
+		Assert.Null (game.Text ("Start/Continue/Text"));
+		Assert.Null (game.Text ("Start/tutorialUI/Text"));
+		game.Do ("call StartScene.tutorialClicked");
+		Assert.StartsWith ("Pick your team", game.Text ("Start/tutorialUI/Text"));
+		string music = UnityEngine.PlayerPrefs.GetString ("musicState");
+		game.Do ("call StartScene.tutorialCloseClicked", "call StartScene.musicClicked");
+		Assert.Null (game.Text ("Start/tutorialUI/Text"));
+		Assert.NotEqual (music, UnityEngine.PlayerPrefs.GetString ("musicState"));
+	}
+
+	[ChainFact]
+	public void NewGameTeamRoleNameNewsAndHome ()
+	{
+		var game = new Game ();
+		game.Do ("call StartScene.playClicked");
+		Assert.Equal ("AFGHANISTAN", game.Text ("CountrySelection/countryName"));
+		game.Do ("call CountrySelection.ArrowRightButton", "call CountrySelection.ArrowRightButton");
+		Assert.Equal ("BANGLADESH", game.Text ("CountrySelection/countryName"));
+		game.Do ("call CountrySelection.ContinueButton", "call PlayerInfo_WC.rightClicked", "call PlayerInfo_WC.continueClicked");
+		Assert.Equal ("PlayerInfo_WC", game.Scene);
+		Assert.Equal ("Please enter your name.", game.Text ("PlayerInfo/popUp/Text"));
+		game.Do ("call PlayerInfo_WC.okClicked", "input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked");
+		Assert.Equal ("NewsEvent_WC", game.Scene);
+		string replaced = DM.switchedPlayer.name;
+		Assert.Equal (replaced + " injured! Will miss World Cup", game.Text ("News/HeaderText"));
+		Assert.StartsWith ("Ravi has been selected for Bangladesh as replacement for " + replaced, game.Text ("News/ContentText"));
+		game.Do ("call NewsShowController.closeClicked");
+		Assert.Equal ("Home_WC", game.Scene);
+		Assert.Equal ("Ravi", game.Text ("Home/Header/playerName"));
+		Assert.Equal ("Bowler", game.Text ("Home/Header/playerRole"));
+		Assert.Equal ("50", game.Text ("Home/Header/playerMoney"));
+		Assert.Equal ("1", game.Text ("Home/Header/week"));
+		Assert.Equal ("100%", game.Text ("Home/playerEnergy/Text"));
+		Assert.Equal ("50%", game.Text ("Home/playerBattingForm/Text"));
+		// Ravi stands in the squad of his team in place of the injured player
+		Assert.True (((System.Collections.IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
+	}
+
+	[ChainFact]
+	public void EnergyRefillCostsThreeCoins ()
+	{
+		var game = NewCareer ();
+		DM.playerCareer.energy = 40f;
+		game.Do ("load Home_WC");
+		Assert.Equal ("40%", game.Text ("Home/playerEnergy/Text"));
+		game.Do ("call Home.resetEnergy");
+		Assert.StartsWith ("Energy refill will cost 3 coins.", game.Text ("Home/popUp/BG/Text"));
+		game.Do ("call Home.yesClicked");
+		Assert.Equal ("100%", game.Text ("Home/playerEnergy/Text"));
+		Assert.Equal ("47", game.Text ("Home/Header/playerMoney"));
+		DM.playerCareer.energy = 40f;
+		DM.playerCareer.money = 2;
+		game.Do ("load Home_WC", "call Home.resetEnergy");
+		Assert.Equal ("Not sufficient coins available.", game.Text ("Home/popUp/BG/Text"));
+		Assert.Equal (40f, (float)DM.playerCareer.energy);
+	}
+
+	[ChainFact]
+	public void ContinueLoadsTheSaveAndPlayAsksBeforeOverwriting ()
+	{
+		var first = NewCareer ();
+		first.Do ("call Home.resetEnergy");
+		var game = new Game (first.data);
+		Assert.Equal ("CONTINUE", game.Text ("Start/Continue/Text"));
+		game.Do ("call StartScene.playClicked");
+		Assert.StartsWith ("This will remove your current saved data.", game.Text ("Start/popUp/Text"));
+		game.Do ("call StartScene.noClicked");
+		Assert.Equal ("Start_WC", game.Scene);
+		Assert.True (File.Exists (Path.Combine (game.data, "playerInfo.dat")));
+		game.Do ("call StartScene.continueClicked");
+		Assert.Equal ("Home_WC", game.Scene);
+		Assert.Equal ("Ravi", game.Text ("Home/Header/playerName"));
+		Assert.Equal ("50", game.Text ("Home/Header/playerMoney"));
+		Assert.Equal ("1", game.Text ("Home/Header/week"));
+	}
+}
