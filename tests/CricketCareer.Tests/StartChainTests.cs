@@ -39,7 +39,11 @@ public class StartChainTests
 		Assert.Equal ("AFGHANISTAN", game.Text ("CountrySelection/countryName"));
 		game.Do ("call CountrySelection.ArrowRightButton", "call CountrySelection.ArrowRightButton");
 		Assert.Equal ("BANGLADESH", game.Text ("CountrySelection/countryName"));
-		game.Do ("call CountrySelection.ContinueButton", "call PlayerInfo_WC.rightClicked", "call PlayerInfo_WC.continueClicked");
+		game.Do ("call CountrySelection.ContinueButton", "call PlayerInfo_WC.leftClicked");
+		// the all-rounder is locked until bought: the lock shows and continue hides
+		Assert.NotNull (game.Text ("PlayerInfo/lockedAllRounder/Text"));
+		Assert.Null (game.Text ("PlayerInfo/Continue/Text"));
+		game.Do ("call PlayerInfo_WC.leftClicked", "call PlayerInfo_WC.continueClicked");
 		Assert.Equal ("PlayerInfo_WC", game.Scene);
 		Assert.Equal ("Please enter your name.", game.Text ("PlayerInfo/popUp/Text"));
 		game.Do ("call PlayerInfo_WC.okClicked", "input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked");

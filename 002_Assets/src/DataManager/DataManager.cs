@@ -74,13 +74,15 @@ public class DataManager : MonoBehaviour
 	public void initalize ()
 	{
 		PlayerHistory old = playerHistory;
+		//purchases of a saved game that is overwritten stay bought
+		PlayerHistory saved = load<PlayerHistory> ("playerHistory.dat", null) ?? old;
 		playerHistory = new PlayerHistory ();
 		playerHistory.coinsCarryOver = old.coinsCarryOver;
 		playerHistory.practicePlayed = old.practicePlayed;
-		playerHistory.removeAds = old.removeAds;
-		playerHistory.autosimPurchased = old.autosimPurchased;
-		playerHistory.skillBoost = old.skillBoost;
 		playerHistory.skillPoints = old.skillPoints;
+		playerHistory.removeAds = old.removeAds || saved.removeAds;
+		playerHistory.autosimPurchased = old.autosimPurchased || saved.autosimPurchased;
+		playerHistory.skillBoost = old.skillBoost || saved.skillBoost;
 		playerCareer = null;
 		weldaRel = new WeldaRel ();
 		inventory = new Inventory ();
