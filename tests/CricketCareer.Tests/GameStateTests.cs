@@ -75,8 +75,16 @@ public class GameStateTests
 		t.updateWeek ();
 		dynamic qf = t.tournamentFixture [29] [0];
 		Assert.Equal (1, (int)qf.homeTeamId);
+		Assert.Equal ("Quarter-Final", (string)t.name);
 		Assert.True ((bool)DM.squadManager.playerTeamQualifyToQF);
 		Assert.Equal (-1, (int)t.tournamentFixture [35] [0].homeTeamId);
+		// quarter final winners meet in the semi finals: QF1 v QF2, QF3 v QF4
+		for (int d = 29; d < 33; d++) { t.tournamentFixture [d] [0].matchPlayed = true; t.tournamentFixture [d] [0].isHomeWinner = d != 30; }
+		t.weekNumber = 33;
+		t.updateWeek ();
+		Assert.Equal ("Semi-Final", (string)t.name);
+		Assert.Equal ((int)t.tournamentFixture [29] [0].homeTeamId, (int)t.tournamentFixture [33] [0].homeTeamId);
+		Assert.Equal ((int)t.tournamentFixture [30] [0].awayTeamId, (int)t.tournamentFixture [33] [0].awayTeamId);
 	}
 
 	static int Count (IList weeks)

@@ -3,11 +3,13 @@ using System.Collections;
 
 //A tournament: two groups playing round robins, then knockouts (World Cup: quarter finals, semi finals, final
 //on their own match days; career: the group winners meet in a final). Fixture weeks count from startWeek.
-//Knockout matches stand as "TBD" (team id -1) until the stage before them ends.
+//Knockout matches stand as "TBD" (team id -1) until the stage before them ends; the name follows the stage
+//("Group Stage", "Quarter-Final", "Semi-Final", "Final"), as WCFunc and the match-day screen read it.
 [Serializable]
 public class Tournament
 {
 	public string name;
+	public string firstStageName;
 	public int id;
 	public int countryId;
 	public int matchType;
@@ -35,6 +37,7 @@ public class Tournament
 	public void initalizeTournament (string name, int id, int countryId, ArrayList teamIdList, int startWeek, int matchType)
 	{
 		this.name = name;
+		this.firstStageName = name;
 		this.id = id;
 		this.countryId = countryId;
 		this.teamIds = new ArrayList (teamIdList);
@@ -55,6 +58,7 @@ public class Tournament
 	public void resetTournament ()
 	{
 		Country c = country ();
+		name = firstStageName;
 		for (int i = 0; i < teamIds.Count; i++) {
 			c.getTeam ((int)teamIds [i]).resetTournamentStats ();
 		}
@@ -148,6 +152,7 @@ public class Tournament
 		if (weekNumber == groupEndWeek + 1) {
 			setTheStanding ();
 			if (quarterEndWeek > groupEndWeek) {
+				name = "Quarter-Final";
 				//1A v 4B, 2B v 3A, 2A v 3B, 1B v 4A
 				setKnockout (groupEndWeek + 1, (int)g1Standings [0], (int)g2Standings [3]);
 				setKnockout (groupEndWeek + 2, (int)g2Standings [1], (int)g1Standings [2]);
@@ -159,12 +164,15 @@ public class Tournament
 					DataManager.instance.squadManager.playerTeamQualifyToQF = group.IndexOf (team) >= 0 && group.IndexOf (team) < 4;
 				}
 			} else {
+				name = "Final";
 				setKnockout (groupEndWeek + 1, (int)g1Standings [0], (int)g2Standings [0]);
 			}
 		} else if (quarterEndWeek > groupEndWeek && weekNumber == quarterEndWeek + 1) {
+			name = "Semi-Final";
 			setKnockout (quarterEndWeek + 1, winner (groupEndWeek + 1), winner (groupEndWeek + 2));
 			setKnockout (quarterEndWeek + 2, winner (groupEndWeek + 3), winner (groupEndWeek + 4));
 		} else if (semiEndWeek > quarterEndWeek && weekNumber == semiEndWeek + 1) {
+			name = "Final";
 			setKnockout (semiEndWeek + 1, winner (quarterEndWeek + 1), winner (quarterEndWeek + 2));
 		}
 	}
