@@ -28,6 +28,23 @@ public class GameStateTests
 	}
 
 	[ChainFact]
+	public void RestartedWorldCupKeepsThePlayerAndCarriesHisCoins ()
+	{
+		var game = StartChainTests.NewCareer ();
+		DM.playerCareer.money = 120;
+		DM.calender.weekNumber = 20;
+		DM.setCarryOvers ();
+		DM.playerHistory.coinsCarryOver += 75;
+		DM.restartWorldCup ();
+		Assert.Equal ("Ravi", (string)DM.playerCareer.name);
+		Assert.Equal (195, (int)DM.playerCareer.money);
+		Assert.Equal (1, (int)DM.calender.weekNumber);
+		Assert.True (((IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
+		game.Do ("load NewsEvent_WC");
+		Assert.StartsWith ("Ravi has been selected for Bangladesh", game.Text ("News/ContentText"));
+	}
+
+	[ChainFact]
 	public void DoublerDoublesRewardsForLife ()
 	{
 		var game = StartChainTests.NewCareer ();
@@ -85,6 +102,19 @@ public class GameStateTests
 		Assert.Equal ("Semi-Final", (string)t.name);
 		Assert.Equal ((int)t.tournamentFixture [29] [0].homeTeamId, (int)t.tournamentFixture [33] [0].homeTeamId);
 		Assert.Equal ((int)t.tournamentFixture [30] [0].awayTeamId, (int)t.tournamentFixture [33] [0].awayTeamId);
+		// after the final: its winner, and the man of the series by runs + 20 a wicket
+		for (int d = 33; d < 36; d++) {
+			t.weekNumber = d;
+			t.updateWeek ();
+			t.tournamentFixture [d] [0].matchPlayed = true;
+			t.tournamentFixture [d] [0].isHomeWinner = false;
+		}
+		DM.playerCareer.playerBatStats.runs = 400;
+		t.weekNumber = 36;
+		t.updateWeek ();
+		Assert.Equal ("Final", (string)t.name);
+		Assert.Equal ((string)country.getTeamName (t.tournamentFixture [35] [0].awayTeamId), (string)DM.otherTeamWinnerName);
+		Assert.True ((bool)DM.isPlayerMOTS);
 	}
 
 	static int Count (IList weeks)

@@ -190,6 +190,22 @@ public class DataManager : MonoBehaviour
 			playerHistory.practicePlayed = true;
 	}
 
+	//after the final: the winner, and the man of the series (most runs plus 20 a wicket over all squads)
+	public void tournamentEnded (string winnerName)
+	{
+		otherTeamWinnerName = winnerName;
+		manOfTheSeries = null;
+		int best = -1;
+		foreach (Player p in squadManager.GetAllPlayer ()) {
+			int points = p.playerBatStats.runs + 20 * p.playerBowlStats.wickets;
+			if (points > best) {
+				best = points;
+				manOfTheSeries = p;
+			}
+		}
+		isPlayerMOTS = manOfTheSeries != null && manOfTheSeries == playerCareer;
+	}
+
 	void saveAll ()
 	{
 		SavePlayerCareerStats ();

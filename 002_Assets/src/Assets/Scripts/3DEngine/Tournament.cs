@@ -174,6 +174,8 @@ public class Tournament
 		} else if (semiEndWeek > quarterEndWeek && weekNumber == semiEndWeek + 1) {
 			name = "Final";
 			setKnockout (semiEndWeek + 1, winner (quarterEndWeek + 1), winner (quarterEndWeek + 2));
+		} else if (weekNumber == endWeek + 1 && winner (endWeek) != -1) {
+			DataManager.instance.tournamentEnded (country ().getTeamName (winner (endWeek)));
 		}
 	}
 
