@@ -45,14 +45,20 @@ public class GameStateTests
 	}
 
 	[ChainFact]
-	public void DoublerDoublesRewardsForLife ()
+	public void PurchasesGrantWhatTheyNameAndTheDoublerDoublesRewardsForLife ()
 	{
 		var game = StartChainTests.NewCareer ();
 		Assert.Equal (1, (int)DM.playerCareer.getMoneyMultiplier ());
+		DM.coinPack500Bought ();
+		DM.skillPoints50Bought ();
+		Assert.Equal (550, (int)DM.playerCareer.money);
+		Assert.Equal (50, (int)DM.playerHistory.skillPoints);
 		DM.doublerBought ();
+		DM.allrounderBought ();
 		Assert.Equal (2, (int)DM.playerCareer.getMoneyMultiplier ());
 		new Game (game.data);
 		Assert.Equal (1, (int)DM.doubler);
+		Assert.Equal (1, (int)DM.careerEnd);
 	}
 
 	[ChainFact]
