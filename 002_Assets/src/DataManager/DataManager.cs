@@ -70,6 +70,12 @@ public class DataManager : MonoBehaviour
 		createWorld ();
 	}
 
+	void OnDestroy ()
+	{
+		if (instance == this)
+			instance = null;
+	}
+
 	//a new game: the world, its squads and fixtures, empty stats; purchases and carried-over coins stay
 	public void initalize ()
 	{
