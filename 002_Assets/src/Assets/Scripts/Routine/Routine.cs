@@ -2,78 +2,76 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-// A flow of nested coroutines run by its owner: the match and every minigame run on it.
-// runTask runs a task to its end, or until the event it is given is triggered; runFlow runs a child flow to its end.
+//A flow of coroutines on an owner script: startRoutine() runs Flow; inside it, "yield return r.runTask(task, event)"
+//runs a task until the event is triggered, "yield return r.runFlow(sub)" runs a child flow to its end.
+//cancelRoutine() stops everything the routine and its sub-routines started.
 public class Routine
 {
-	private MonoBehaviour owner;
-	private List<Coroutine> running = new List<Coroutine>();
-	private List<Routine> children = new List<Routine>();
+	MonoBehaviour owner;
+	List<Coroutine> started = new List<Coroutine> ();
+	List<Routine> children = new List<Routine> ();
 
 	public IEnumerator Flow { get; set; }
 
-	public Routine(MonoBehaviour owner)
+	public Routine (MonoBehaviour owner)
 	{
 		this.owner = owner;
 	}
 
-	// A child routine: cancelling this one cancels it too.
-	public Routine SubRoutine
-	{
-		get
-		{
-			Routine sub = new Routine(owner);
-			children.Add(sub);
-			return sub;
+	public Routine SubRoutine {
+		get {
+			Routine child = new Routine (owner);
+			children.Add (child);
+			return child;
 		}
 	}
 
-	private Coroutine start(IEnumerator e)
+	Coroutine start (IEnumerator e)
 	{
-		Coroutine c = owner.StartCoroutine(e);
-		running.Add(c);
+		Coroutine c = owner.StartCoroutine (e);
+		started.Add (c);
 		return c;
 	}
 
-	public void startRoutine()
+	public void startRoutine ()
 	{
-		start(Flow);
+		start (Flow);
 	}
 
-	public Coroutine runTask(IEnumerator task)
+	public Coroutine runFlow (IEnumerator flow)
 	{
-		return start(task);
+		return start (flow);
 	}
 
-	public Coroutine runTask(IEnumerator task, RoutineEvent waitFor)
+	public Coroutine runTask (IEnumerator task)
+	{
+		return start (task);
+	}
+
+	public Coroutine runTask (Routine other)
+	{
+		return start (other.Flow);
+	}
+
+	public Coroutine runTask (IEnumerator task, RoutineEvent waitFor)
 	{
 		waitFor.triggered = false;
-		start(task);
-		return start(waitForEvent(waitFor));
+		start (task);
+		return start (waitForEvent (waitFor));
 	}
 
-	public Coroutine runTask(Routine other)
-	{
-		return start(other.Flow);
-	}
-
-	public Coroutine runFlow(IEnumerator flow)
-	{
-		return start(flow);
-	}
-
-	public void cancelRoutine()
-	{
-		foreach (Coroutine c in running)
-			owner.StopCoroutine(c);
-		running.Clear();
-		foreach (Routine child in children)
-			child.cancelRoutine();
-	}
-
-	private IEnumerator waitForEvent(RoutineEvent e)
+	IEnumerator waitForEvent (RoutineEvent e)
 	{
 		while (!e.triggered)
 			yield return null;
+	}
+
+	public void cancelRoutine ()
+	{
+		foreach (Routine child in children)
+			child.cancelRoutine ();
+		foreach (Coroutine c in started)
+			owner.StopCoroutine (c);
+		started.Clear ();
 	}
 }

@@ -1,24 +1,23 @@
 using System.Collections;
 
-// A signal that a routine waits for (Routine.runTask), with the data that the one who triggers it hands on.
+//A signal a routine waits for (Routine.runTask); it can carry data to the waiting flow
 public class RoutineEvent
 {
 	public bool triggered;
-	public Hashtable Data = new Hashtable();
+	public Hashtable Data = new Hashtable ();
 
-	public void trigger()
+	public void trigger ()
 	{
 		triggered = true;
 	}
 
-	public void resetData()
+	public void addData (string key, object value)
 	{
-		triggered = false;
-		Data.Clear();
+		Data [key] = value;
 	}
 
-	public void addData(string key, object value)
+	public void resetData ()
 	{
-		Data[key] = value;
+		Data.Clear ();
 	}
 }
