@@ -7,6 +7,7 @@ public class PlayerBatStats
 	public int matches;
 	public int innings;
 	public int runs;
+	public int balls;
 	public int notOuts;
 	public int best;
 	public string bestFigure = "0";

@@ -108,7 +108,8 @@ public class RoutineFieldingLongCatch : MonoBehaviour
 	public enum CatchingGameMode
 	{
 		BOWLER,
-		FIELDER
+		FIELDER,
+		SKILLZ
 	}
 
 	private Vector3 targetPoint;

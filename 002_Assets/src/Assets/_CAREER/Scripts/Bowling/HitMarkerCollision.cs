@@ -18,7 +18,8 @@ public class HitMarkerCollision : MonoBehaviour
         GREEN,
         RED,
         YELLOW,
-        NONE
+        NONE,
+        BLUE
     }
 
 
