@@ -45,7 +45,8 @@ public class CircularOneTimeMeter : MonoBehaviour
 		while (elapsed < totalTime && !Input.GetMouseButtonDown (0)) {
 			elapsed += Time.deltaTime;
 			ring.fillAmount = 1f - Mathf.Clamp01 (elapsed / totalTime);
-			ring.color = performanceAt (elapsed / totalTime) == CatchPerformance.GOOD ? Color.green : performanceAt (elapsed / totalTime) == CatchPerformance.AVERAGE ? Color.yellow : Color.red;
+			CatchPerformance now = performanceAt (elapsed / totalTime);
+			ring.color = now == CatchPerformance.GOOD ? Color.green : now == CatchPerformance.AVERAGE ? Color.yellow : Color.red;
 			yield return null;
 		}
 		catchPerformance = performanceAt (totalTime > 0 ? elapsed / totalTime : 1f);

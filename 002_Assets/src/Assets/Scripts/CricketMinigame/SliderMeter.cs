@@ -25,9 +25,7 @@ public class SliderMeter : MonoBehaviour
 	public float advance (float dt)
 	{
 		elapsed += dt;
-		float v = value ();
-		pointer.anchoredPosition = new Vector2 (v / halfRange * barHalfWidth, pointer.anchoredPosition.y);
-		return v;
+		return value ();
 	}
 
 	public float value ()
@@ -46,7 +44,7 @@ public class SliderMeter : MonoBehaviour
 	{
 		yield return null;
 		while (!Input.GetMouseButtonDown (0)) {
-			advance (Time.deltaTime);
+			pointer.anchoredPosition = new Vector2 (advance (Time.deltaTime) / halfRange * barHalfWidth, pointer.anchoredPosition.y);
 			yield return null;
 		}
 	}
