@@ -1,18 +1,5 @@
-// Rules of the match's meters and scorecard, through the real classes (read by reflection: until the shop classes
-// build, CricketCareer.csproj leaves the match cluster out and these tests are skipped).
-using System;
+// Rules of the match's meters and scorecard, through the real classes.
 using Xunit;
-
-public class MatchFact : FactAttribute
-{
-	public static Type T (string name) { return Type.GetType (name + ", CricketCareer"); }
-	public static dynamic New (string name, params object[] args) { return Activator.CreateInstance (T (name), args); }
-
-	public MatchFact ()
-	{
-		if (T ("MatchSim") == null) Skip = "the match cluster is not in the build yet (see README: left-out files)";
-	}
-}
 
 public class MatchRuleTests
 {

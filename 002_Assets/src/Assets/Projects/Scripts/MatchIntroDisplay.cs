@@ -17,7 +17,7 @@ public class MatchIntroDisplay : MonoBehaviour
 		instance = this;
 	}
 
-	string teamName (int teamId)
+	string nameOf (int teamId)
 	{
 		Match m = DataManager.instance.matchManger.playerMatch;
 		Country c = DataManager.instance.countryManager.getCountry (DataManager.instance.playerCareer.countryId);
@@ -34,17 +34,17 @@ public class MatchIntroDisplay : MonoBehaviour
 	{
 		homeLogo.sprite = MatchSim.Instance.homeLogoSprite;
 		awayLogo.sprite = MatchSim.Instance.awayLogoSprite;
-		yield return r.runTask (show (teamName (0) + " vs " + teamName (1)));
+		yield return r.runTask (show (nameOf (0) + " vs " + nameOf (1)));
 	}
 
 	public IEnumerator playTossRoutine (Routine r, bool headItIs, int tossWinner)
 	{
-		yield return r.runTask (show ((headItIs ? "Heads" : "Tails") + "! " + teamName (tossWinner) + " won the toss"));
+		yield return r.runTask (show ((headItIs ? "Heads" : "Tails") + "! " + nameOf (tossWinner) + " won the toss"));
 	}
 
 	public IEnumerator playBatSelectionRoutine (Routine r, int batting, string teamName)
 	{
-		bool bat = teamName == this.teamName (batting);
+		bool bat = teamName == nameOf (batting);
 		yield return r.runTask (show (teamName + " chose to " + (bat ? "bat" : "bowl") + " first"));
 	}
 }

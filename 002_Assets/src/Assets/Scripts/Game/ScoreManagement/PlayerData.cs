@@ -49,15 +49,27 @@ public class PlayerData
 		return row;
 	}
 
-	//folds this match into the player's career stats (averages: 100000 while nothing to divide by, as the record screens read)
+	//folds this match into the player's career stats; the user's own player also into his season and all-time stats
+	//(and into DataManager's career player, when the squad holds a copy of it, as after a load)
 	public void UpdatePlayerStat (Player player)
 	{
 		if (player.playerBatStats == null)
 			player.playerBatStats = new PlayerBatStats ();
 		if (player.playerBowlStats == null)
 			player.playerBowlStats = new PlayerBowlStats ();
-		PlayerBatStats bat = player.playerBatStats;
-		PlayerBowlStats bowl = player.playerBowlStats;
+		fold (player.playerBatStats, player.playerBowlStats);
+		DataManager dm = DataManager.instance;
+		if (!isGamePlayer || dm == null)
+			return;
+		if (dm.playerCareer != null && dm.playerCareer != player)
+			fold (dm.playerCareer.playerBatStats, dm.playerCareer.playerBowlStats);
+		fold (dm.playerSeason.playerBatStats, dm.playerSeason.playerBowlStats);
+		fold (dm.playerHistory.playerBatStats, dm.playerHistory.playerBowlStats);
+	}
+
+	//bowling average, strike and economy rates stay 100000 while there is nothing to divide by, as the record screens read
+	void fold (PlayerBatStats bat, PlayerBowlStats bowl)
+	{
 		bat.matches++;
 		bowl.matches++;
 		if (isBattingInningsPlayed) {
