@@ -15,6 +15,8 @@ namespace CC
 		public int playingRole;
 		public int money;
 		public int mom;
+		//career milestone gifts given so far (CareerGifts)
+		public int careerGifts;
 		public bool playingNextMatch;
 
 		public float energy;
