@@ -3,9 +3,9 @@ using Xunit;
 
 public class GameStateTests
 {
-	static dynamic DM { get { return ChainFact.DM; } }
+	static DataManager DM { get { return DataManager.instance; } }
 
-	[ChainFact]
+	[Fact]
 	public void SavedGameComesBackWhole ()
 	{
 		StartChainTests.NewCareer ();
@@ -27,7 +27,7 @@ public class GameStateTests
 		Assert.True (((System.Collections.IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
 	}
 
-	[ChainFact]
+	[Fact]
 	public void RestartedWorldCupKeepsThePlayerAndCarriesHisCoins ()
 	{
 		var game = StartChainTests.NewCareer ();
@@ -44,7 +44,7 @@ public class GameStateTests
 		Assert.StartsWith ("Ravi has been selected for Bangladesh", game.Text ("News/ContentText"));
 	}
 
-	[ChainFact]
+	[Fact]
 	public void PurchasesGrantWhatTheyNameAndTheDoublerDoublesRewardsForLife ()
 	{
 		var game = StartChainTests.NewCareer ();
@@ -61,11 +61,11 @@ public class GameStateTests
 		Assert.Equal (1, (int)DM.careerEnd);
 	}
 
-	[ChainFact]
+	[Fact]
 	public void MoodFollowsEnergyAndTheRolesForm ()
 	{
 		StartChainTests.NewCareer ();
-		dynamic p = DM.playerCareer;
+		var p = DM.playerCareer;
 		p.energy = 100f; p.bowlingForm = 90f; p.battingForm = 0f;
 		p.calculateAttitude ();
 		Assert.Equal (5f, (float)p.attitude);
@@ -77,12 +77,12 @@ public class GameStateTests
 		Assert.Equal (1f, (float)p.attitude);
 	}
 
-	[ChainFact]
+	[Fact]
 	public void GroupsOrderByPointsThenNetRunRateAndTheBestFourPlayQuarterFinals ()
 	{
 		StartChainTests.NewCareer ();
 		dynamic t = DM.calender.playerCurrentTournament;
-		dynamic country = DM.countryManager.getCountry (0);
+		var country = DM.countryManager.getCountry (0);
 		Assert.Equal (29, (int)t.groupEndWeek);
 		Assert.Equal (36, (int)t.endWeek);
 		Assert.Equal (42 + 4 + 2 + 1, Count (t.tournamentFixture));

@@ -1,12 +1,12 @@
-// Rules of the match's meters and scorecard, through the real classes.
+// Rules of the match's meters and scorecard.
 using Xunit;
 
 public class MatchRuleTests
 {
-	[MatchFact]
+	[Fact]
 	public void SliderSweepsWithTimeAndStopsWhereThePointerIs ()
 	{
-		dynamic m = MatchFact.New ("SliderMeter");
+		var m = new SliderMeter ();
 		m.sweepTime = 1f; m.middle_point_size = 0.02f;
 		m.begin (50f);
 		Assert.Equal (-50f, (float)m.advance (0f), 3);
@@ -17,10 +17,10 @@ public class MatchRuleTests
 		Assert.Equal (0f, (float)m.stop (), 3);	// within the middle point: the best
 	}
 
-	[MatchFact]
+	[Fact]
 	public void CatchBandsFollowTheTapAndTheSkill ()
 	{
-		dynamic m = MatchFact.New ("CircularOneTimeMeter");
+		var m = new CircularOneTimeMeter ();
 		m.skillCatch = 100f;
 		Assert.Equal ("GOOD", m.performanceAt (0.8f).ToString ());
 		Assert.Equal ("AVERAGE", m.performanceAt (0.7f).ToString ());
@@ -30,10 +30,10 @@ public class MatchRuleTests
 		Assert.Equal ("AVERAGE", m.performanceAt (0.8f).ToString ());
 	}
 
-	[MatchFact]
+	[Fact]
 	public void BowlingAccuracyAndSwing ()
 	{
-		dynamic h = MatchFact.New ("UIHitMarker");
+		var h = new UIHitMarker ();
 		h.isTutorialOn = true;	// the red ball takes 1.5 s to the centre
 		Assert.Equal (1f, 1f - (float)h.offsetAt (1.5f), 3);
 		Assert.Equal (0.5f, 1f - (float)h.offsetAt (2.25f), 3);
@@ -42,13 +42,13 @@ public class MatchRuleTests
 		Assert.Equal (1f / 3f, (float)h.getSwingPercentile (), 3);
 	}
 
-	[MatchFact]
+	[Fact]
 	public void AMatchFoldsIntoTheCareerStats ()
 	{
-		dynamic p = MatchFact.New ("CC.Player");
-		p.playerBatStats = MatchFact.New ("PlayerBatStats"); p.playerBowlStats = MatchFact.New ("PlayerBowlStats");
+		var p = new CC.Player ();
+		p.playerBatStats = new PlayerBatStats (); p.playerBowlStats = new PlayerBowlStats ();
 		foreach (var (run, ball, notOut, wk, given, balls) in new[] { (60, 40, false, 2, 30, 24), (20, 10, true, 0, 12, 12) }) {
-			dynamic d = MatchFact.New ("PlayerData", "A");
+			var d = new PlayerData ("A");
 			d.isBattingInningsPlayed = d.isBowlingInningsPlayed = true;
 			d.runTaken = run; d.ballFaced = ball; d.isNotOut = notOut; d.wicketTaken = wk; d.runGiven = given; d.ballDone = balls;
 			d.UpdatePlayerStat (p);
@@ -60,7 +60,7 @@ public class MatchRuleTests
 		Assert.Equal (21f, (float)p.playerBowlStats.average, 3);
 		Assert.Equal (7f, (float)p.playerBowlStats.economyRate, 3);
 		Assert.Equal (2, (int)p.playerBowlStats.bestWicket);
-		dynamic e = MatchFact.New ("PlayerData", "B");
+		var e = new PlayerData ("B");
 		e.ballDone = 20;
 		Assert.Equal ("3.2", (string)e.GetBowlingFigure ().over);
 	}

@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartChainTests
 {
-	static dynamic DM { get { return ChainFact.DM; } }
+	static DataManager DM { get { return DataManager.instance; } }
 
 	// a new World Cup career from the start screen: third team, bowler, named Ravi
 	internal static Game NewCareer ()
@@ -15,7 +15,7 @@ public class StartChainTests
 		return game;
 	}
 
-	[ChainFact]
+	[Fact]
 	public void StartMenuOptionsTutorialAndNoContinueWithoutSave ()
 	{
 		var game = new Game ();
@@ -31,7 +31,7 @@ public class StartChainTests
 		Assert.NotEqual (music, UnityEngine.PlayerPrefs.GetString ("musicState"));
 	}
 
-	[ChainFact]
+	[Fact]
 	public void NewGameTeamRoleNameNewsAndHome ()
 	{
 		var game = new Game ();
@@ -63,7 +63,7 @@ public class StartChainTests
 		Assert.True (((System.Collections.IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
 	}
 
-	[ChainFact]
+	[Fact]
 	public void EnergyRefillCostsThreeCoins ()
 	{
 		var game = NewCareer ();
@@ -82,7 +82,7 @@ public class StartChainTests
 		Assert.Equal (40f, (float)DM.playerCareer.energy);
 	}
 
-	[ChainFact]
+	[Fact]
 	public void ContinueLoadsTheSaveAndPlayAsksBeforeOverwriting ()
 	{
 		var first = NewCareer ();
