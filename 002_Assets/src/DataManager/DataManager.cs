@@ -348,6 +348,12 @@ public class DataManager : MonoBehaviour
 		bought ("no ads");
 	}
 
+	public void autosimBought ()
+	{
+		playerHistory.autosimPurchased = true;
+		bought ("auto-sim");
+	}
+
 	public void skillBoostBought ()
 	{
 		playerHistory.skillBoost = true;

@@ -521,7 +521,7 @@ public class ShopPremium : MonoBehaviour {
 	}
 
 	private void simBought(){
-		DataManager.instance.coinPack15000Bought ();
+		DataManager.instance.autosimBought ();
 		resetAll ();
 	}
 
