@@ -27,7 +27,6 @@ public class MatchSimTests
 				DM.matchManger.setPlayerMatch (m);
 		DM.isPlayersMatchThisDay = true;
 		game.Do ("load MatchSim");
-		System.IO.File.WriteAllText ("/tmp/i7/dbg.txt", DM.playerHistory.autosimPurchased + " " + UnityEngine.GameObject.Find ("Canvases").activeSelf);
 		return game;
 	}
 
@@ -36,7 +35,10 @@ public class MatchSimTests
 	{
 		var game = MatchDay (true);
 		var log = game.Do ("call AutoSimControl.changeMode", "call AutoSimControl.changeMode", "call page1Script.ContinueButtonAction");
-		for (int i = 0; i < 20 && game.Scene == "MatchSim"; i++) { log.AddRange (game.Do ("call ScoreCardButton.OnClickContinue", "call MatchSim.btnContinuePressed", "wait 30")); System.IO.File.WriteAllLines ("/tmp/i7/testlog.txt", game.log.Concat (game.Do ("show"))); }
+		for (int i = 0; i < 20 && game.Scene == "MatchSim"; i++) log.AddRange (game.Do ("call ScoreCardButton.OnClickContinue", "call MatchSim.btnContinuePressed", "wait 30"));
 		Assert.Equal ("PlayerAttributeChange_WC", game.Scene);
+		Assert.Contains (log, l => l.Contains ("UserTeamWOn="));
+		Match m = DM.matchManger.playerMatch;
+		Assert.True (m.homeRunsScored > 0 && m.userPlayInfo != null);
 	}
 }
