@@ -14,7 +14,7 @@ public class PlayerBowlStats
 	public int fiveWickets;
 	public int bestWicket;
 	public int bestRun;
-	public float average;
-	public float economyRate;
-	public float strikeRate;
+	public float average = 100000;
+	public float economyRate = 100000;
+	public float strikeRate = 100000;
 }

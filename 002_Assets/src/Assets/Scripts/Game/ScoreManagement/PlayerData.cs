@@ -84,7 +84,7 @@ public class PlayerData
 				bat.fifties++;
 			if (bat.innings == 1 || runTaken > bat.best || (runTaken == bat.best && isNotOut)) {
 				bat.best = runTaken;
-				bat.bestFigure = runTaken + (isNotOut ? "*" : "");
+				bat.bestFigure = runTaken.ToString ();
 			}
 			int outs = bat.innings - bat.notOuts;
 			bat.average = outs > 0 ? (float)bat.runs / outs : bat.runs;
