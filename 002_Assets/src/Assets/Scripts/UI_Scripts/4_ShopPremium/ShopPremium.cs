@@ -730,6 +730,12 @@ public class ShopPremium : MonoBehaviour {
 	{
 	}
 
+	void OnDestroy()
+	{
+		CCIAP.ActionProductPurchased -= OnProductPurchased;
+		CCIAP.ActionProductConsumed -= OnProductConsumed;
+	}
+
 	void OnEnable()
 	{
 		CCAnalytics.Instance.logTimedEventStart (CC_EVENTS_INVENTORY.INVENTORY_PREMIUM_TIMWSPAN.ToString());

@@ -508,6 +508,11 @@ public class ShopPremium_WC : MonoBehaviour {
 	static void OnProductConsumed(string SKU, bool isSuccess, string error){ 
 	}
 
+	void OnDestroy() {
+		CCIAP.ActionProductPurchased -= OnProductPurchased;
+		CCIAP.ActionProductConsumed -= OnProductConsumed;
+	}
+
 	void OnEnable() {
 		CCAnalytics.Instance.logTimedEventStart (CC_EVENTS_INVENTORY.INVENTORY_PREMIUM_TIMWSPAN.ToString ());
 	}
