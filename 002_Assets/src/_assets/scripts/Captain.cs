@@ -31,7 +31,7 @@ public class Captain : MonoBehaviour {
 
 	public int getRandomMultiple(int mn, int mx, int factor)
 	{
-		return ((UnityEngine.Random.Range(mn,mx)%factor)+1)*factor;
+		return UnityEngine.Random.Range(mn/factor,mx/factor+1)*factor;
 	}
 	
 	// Start of the innings
