@@ -123,6 +123,21 @@ public class GameStateTests
 		Assert.True ((bool)DM.isPlayerMOTS);
 	}
 
+	[Fact]
+	public void WeekAdvancesAfterTheTeamsMatchDayAndTheWorldCupsEndBeginsYearTwo ()
+	{
+		StartChainTests.NewCareer ();
+		var c = DM.calender;
+		c.setPlayersWeeklyMatches (); c.increaseWeek ();
+		Assert.Equal (1, c.weekNumber);
+		c.playerCurrentTournament.updateWeek (); c.increaseWeek ();
+		Assert.Equal (2, c.weekNumber);
+		c.weekNumber = c.playerCurrentTournament.weekNumber = c.playerCurrentTournament.endWeek;
+		c.increaseWeek ();
+		Assert.Equal (new[] { 1, 2, 1 }, new[] { c.weekNumber, c.yearNumber, c.playerCurrentTournament.weekNumber });
+		Assert.True (c.showStartYear);
+	}
+
 	static int Count (IList weeks)
 	{
 		int n = 0;

@@ -26,9 +26,13 @@ public class StartChainTests
 		game.Do ("call StartScene.tutorialClicked");
 		Assert.StartsWith ("Pick your team", game.Text ("Start/tutorialUI/Text"));
 		string music = UnityEngine.PlayerPrefs.GetString ("musicState");
-		game.Do ("call StartScene.tutorialCloseClicked", "call StartScene.musicClicked");
+		bool sound = PlayListManager.getInstance ().soundActive;
+		game.Do ("call StartScene.tutorialCloseClicked", "call StartScene.musicClicked", "call StartScene.soundClicked", "call StartScene.optionsClicked", "call StartScene.optionsClicked");
 		Assert.Null (game.Text ("Start/tutorialUI/Text"));
 		Assert.NotEqual (music, UnityEngine.PlayerPrefs.GetString ("musicState"));
+		Assert.NotEqual (sound, PlayListManager.getInstance ().soundActive);
+		// the options drawer opens and closes
+		Assert.Equal (new[] { "active", "deactive" }, UnityEngine.GameObject.Find ("Start").transform.Find ("Options/settings").GetComponent<UnityEngine.Animator> ().triggers);
 	}
 
 	[Fact]
@@ -55,6 +59,7 @@ public class StartChainTests
 		Assert.Equal ("Home_WC", game.Scene);
 		Assert.Equal ("Ravi", game.Text ("Home/Header/playerName"));
 		Assert.Equal ("Bowler", game.Text ("Home/Header/playerRole"));
+		Assert.Equal ("TeamLogos/WC/bl", UnityEngine.GameObject.Find ("Home").transform.Find ("Header/teamLogo").GetComponent<UnityEngine.UI.Image> ().sprite.name);
 		Assert.Equal ("50", game.Text ("Home/Header/playerMoney"));
 		Assert.Equal ("1", game.Text ("Home/Header/week"));
 		Assert.Equal ("100%", game.Text ("Home/playerEnergy/Text"));
@@ -67,19 +72,18 @@ public class StartChainTests
 	public void EnergyRefillCostsThreeCoins ()
 	{
 		var game = NewCareer ();
-		DM.playerCareer.energy = 40f;
-		game.Do ("load Home_WC");
-		Assert.Equal ("40%", game.Text ("Home/playerEnergy/Text"));
+		// a new player starts full; training on the career Skills screen costs 30 energy
+		game.Do ("add Skills", "call Skills.incTheAccuracy", "load Home_WC");
+		Assert.Equal ("70%", game.Text ("Home/playerEnergy/Text"));
+		DM.playerCareer.money = 2;
 		game.Do ("call Home.resetEnergy");
+		Assert.Equal ("Not sufficient coins available.", game.Text ("Home/popUp/BG/Text"));
+		DM.playerCareer.money = 50;
+		game.Do ("call Home.okClicked", "call Home.resetEnergy");
 		Assert.StartsWith ("Energy refill will cost 3 coins.", game.Text ("Home/popUp/BG/Text"));
 		game.Do ("call Home.yesClicked");
 		Assert.Equal ("100%", game.Text ("Home/playerEnergy/Text"));
 		Assert.Equal ("47", game.Text ("Home/Header/playerMoney"));
-		DM.playerCareer.energy = 40f;
-		DM.playerCareer.money = 2;
-		game.Do ("load Home_WC", "call Home.resetEnergy");
-		Assert.Equal ("Not sufficient coins available.", game.Text ("Home/popUp/BG/Text"));
-		Assert.Equal (40f, (float)DM.playerCareer.energy);
 	}
 
 	[Fact]
