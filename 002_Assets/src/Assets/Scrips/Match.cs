@@ -132,6 +132,7 @@ public class Match{
 		setMatchResult ();
 		float score_difference;
 		score_difference = (homeRunsScored/homeOversPlayed) - (awayRunsScored/awayOversPlayed);
+		if (!isHomeWinner) score_difference = -score_difference;
 		if (DataManager.instance.calender.leagueMatch) {
 			if (isHomeWinner) {
 				country.getTeam (homeTeamId).netRunRate = country.getTeam (homeTeamId).netRunRate + score_difference;

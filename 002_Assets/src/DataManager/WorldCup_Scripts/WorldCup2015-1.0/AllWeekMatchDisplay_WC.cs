@@ -302,7 +302,7 @@ public class AllWeekMatchDisplay_WC : MonoBehaviour
 		DataManager.instance.SaveCountryManager ();
 		DataManager.instance.SaveInventory ();
 		DataManager.instance.SaveAchievements ();
-		Application.LoadLevel("Home");
+		Application.LoadLevel("Home_WC");
 	}
 	
 	public void yesClicked(){
