@@ -295,7 +295,7 @@ namespace UnityEngine
 
 		// ---- the frame ----
 
-		public static bool Busy { get { return pendingScene != null || coroutines.Count > 0 || invokes.Count > 0; } }
+		public static bool Busy { get { return pendingScene != null || coroutines.Count > 0 || invokes.Count > 0 || Behaviours ().Any (m => !m.started && m.isActiveAndEnabled); } }
 
 		public static void Frame ()
 		{

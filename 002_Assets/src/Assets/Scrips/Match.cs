@@ -131,7 +131,7 @@ public class Match{
 
 		setMatchResult ();
 		float score_difference;
-		score_difference = (homeRunsScored/homeOversPlayed) - (awayRunsScored/awayOversPlayed);
+		score_difference = 6 * ((homeRunsScored/homeOversPlayed) - (awayRunsScored/awayOversPlayed));
 		if (!isHomeWinner) score_difference = -score_difference;
 		if (DataManager.instance.calender.leagueMatch) {
 			if (isHomeWinner) {

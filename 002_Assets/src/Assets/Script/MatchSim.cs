@@ -203,7 +203,7 @@ public partial class MatchSim : MonoBehaviour
             winnerID = 1;
         }
 
-        float calRunRate = ((teamScores[0].batRun * 1f) / teamScores[1].bowlBall) - ((teamScores[1].batRun * 1f) / teamScores[0].bowlBall);
+        float calRunRate = 6f * (((teamScores[0].batRun * 1f) / teamScores[1].bowlBall) - ((teamScores[1].batRun * 1f) / teamScores[0].bowlBall));
         if (DataManager.instance.calender.leagueMatch)
         {
             country.getTeam(DataManager.instance.matchManger.playerMatch.homeTeamId).netRunRate += calRunRate;
