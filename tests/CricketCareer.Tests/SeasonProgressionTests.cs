@@ -78,6 +78,25 @@ public class SeasonProgressionTests
 	}
 
 	[Fact]
+	public void CareerWeekScreenAndStandingsFromTheSave ()
+	{
+		var game = StartChainTests.NewCareer ();
+		Day (game);
+		game.Do ("call Home.fixtureClicked");
+		Assert.Equal ("Week 3", game.Text ("Standings/fixtureList/list/content/row(Clone)/week"));
+		game.Do ("load AllWeekMatchDisplay_Career");
+		Assert.Equal ("Game Week 1", game.Text ("AllWeekMatchDisplay/weekBar/Text"));
+		game.Do ("call AllWeekMatchDisplay.setAllMatches", "call AllWeekMatchDisplay.continueClicked");
+		Assert.Equal ("Standings", game.Scene);
+		Match m = DM.matchManger.otherMatches [0];
+		Team winner = DM.countryManager.getCountry (0).getTeam (m.isHomeWinner ? m.homeTeamId : m.awayTeamId);
+		Assert.Equal (winner.shortName, game.Text ("Standings/standingsPanel/row0/texts/team"));
+		Assert.Equal ("2", game.Text ("Standings/standingsPanel/row0/texts/points"));
+		game.Do ("call Standings.continuePressed");
+		Assert.Equal (2, DM.calender.weekNumber);
+	}
+
+	[Fact]
 	public void AutoSimulatedResultGoesToBothTeamsWithNetRunRatePerOver ()
 	{
 		StartChainTests.NewCareer ();
