@@ -33,7 +33,7 @@ public static class Program
 		switch (words [0]) {
 		case "quit": return false;
 		case "show": Show (); return true;
-		case "wait": Engine.Run ((int)Math.Ceiling (float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture) / Engine.FrameTime), 1e9f); return true;
+		case "wait": { float s = float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture); Engine.Run ((int)Math.Ceiling (s / Engine.FrameTime), s); }; return true;
 		case "load": Application.LoadLevel (rest); break;
 		case "add": Engine.Safe (() => Engine.Add (rest)); break;
 		case "key": Input.PressKey ((KeyCode)Enum.Parse (typeof (KeyCode), rest, true)); break;

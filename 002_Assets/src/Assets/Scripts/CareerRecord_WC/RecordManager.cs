@@ -24,7 +24,7 @@ public class RecordManager
 	public RecordEntry[] bestBowlingSrInTournament = {
 		new RecordEntry ("Glenn McGrath", "18.50"), new RecordEntry ("Shane Bond", "20.30"), new RecordEntry ("Brett Lee", "20.40") };
 	public RecordEntry[] bestBowlingFig = {
-		new RecordEntry ("Glenn McGrath", "7"), new RecordEntry ("Andy Bichel", "7"), new RecordEntry ("Winston Davis", "7") };
+		new RecordEntry ("Glenn McGrath", "7/15"), new RecordEntry ("Andy Bichel", "7/20"), new RecordEntry ("Winston Davis", "7/51") };
 
 	public RecordEntry[] mostRunInCareer = {
 		new RecordEntry ("Sachin Tendulkar", "2278"), new RecordEntry ("Ricky Ponting", "1743"), new RecordEntry ("Brian Lara", "1225") };
