@@ -328,7 +328,7 @@ public class SummerEndReport : MonoBehaviour
 
     void saveDataCoin()
     {
-        DataManager.instance.playerCareer.money += RunTimeData.instance.coin_gained + RunTimeData.instance.coin_lossed;
+        DataManager.instance.playerCareer.money += RunTimeData.instance.coin_gained - RunTimeData.instance.coin_lossed;
         DataManager.instance.playerHistory.coinsCarryOver = DataManager.instance.playerCareer.money;
         DataManager.instance.SavePlayerCareerStats();
         DataManager.instance.SavePlayerHistoryStats();
