@@ -383,9 +383,9 @@ public partial class MatchSim : MonoBehaviour {
                 
             case 1:
                 ActiveCardPanel.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).gameObject.SetActive(true);
-                ActiveCardPanel.transform.GetChild(1).transform.GetChild(0).transform.GetChild(3).transform.GetChild(0)
+                ActiveCardPanel.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).transform.GetChild(0)
                     .GetComponent<ActiveCardSelection>().ActiveCardCountTextSet();
-                ActiveCardPanel.transform.GetChild(1).transform.GetChild(0).transform.GetChild(3).transform.GetChild(0)
+                ActiveCardPanel.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).transform.GetChild(0)
                     .GetComponent<ActiveCardSelection>().SetActiveCardDescription(Cards.ActiveCards.NONE);
                 break;
         }
