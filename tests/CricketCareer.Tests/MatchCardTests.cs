@@ -46,7 +46,9 @@ public class MatchCardTests
 		var game = MatchDay ();
 		game.Do ("call MatchCadSelection.MatchCardSelectButton7Action", "call page1Script.BuyButtonAction", "call page1Script.PopUpOkButton");
 		Assert.Equal (50 - C.getMatchCardPrice (Cards.MatchCards.ALL_TURN_PLAY), DM.playerCareer.money);
-		game.Do ("call page1Script.BuyButtonAction", "call page1Script.PopUpOkButton");
+		// 10 coins left: no confirmation (whose OK button buys), the notification instead
+		game.Do ("call page1Script.BuyButtonAction");
+		Assert.False (page1Script.Instance.BuyConfirmationPanel.activeSelf);
 		Assert.Equal ("Not Enough Coin !", NotificationBarCenter.getInstance ().notificationText.text);
 		Assert.Equal (10, DM.playerCareer.money);
 		Assert.Equal (1, C.getMatchCardCount (Cards.MatchCards.ALL_TURN_PLAY));
