@@ -225,6 +225,7 @@ public class RoutineFieldingThrow : MonoBehaviour
     }
     public IEnumerator Flow(Routine routine, GameObject canvasMinigame)
     {
+        isTutorialOn = MatchSim.Instance.isTutorialOn;
         if (enableAnalytics)
         {
             CCAnalytics.Instance.logTimedEventStart(CC_EVENTS_RUNOUT.RUNOUT.ToString());

@@ -318,6 +318,7 @@ public class RoutineHitMarker: MonoBehaviour{
 	}
 
 	public IEnumerator Flow(Routine routine,int autoSimScore,GameObject canvasMinigame){
+		isTutorialOn = MatchSim.Instance.isTutorialOn;
 
 
 		if(enableAnalytics){

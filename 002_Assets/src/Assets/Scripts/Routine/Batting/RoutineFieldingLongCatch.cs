@@ -250,6 +250,7 @@ public class RoutineFieldingLongCatch : MonoBehaviour
 
 	public IEnumerator Flow(Routine routine, CatchingGameMode gameMode, GameObject canvasMinigame)
 	{
+		isTutorialOn = MatchSim.Instance.isTutorialOn;
 		if (enableAnalytics)
 		{
 			CCAnalytics.Instance.logTimedEventStart(CC_EVENTS_CATCH.CATCH.ToString());
