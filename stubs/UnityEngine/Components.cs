@@ -87,7 +87,7 @@ namespace UnityEngine
 		public bool applyRootMotion;
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layer) { return new AnimatorStateInfo { state = state, normalizedTime = 1f }; }
-		public void SetTrigger (string n) { triggers.Add (n); }
+		public void SetTrigger (string n) { triggers.Add (n); ClipEvents (n); }
 		public void ResetTrigger (string n) { triggers.Remove (n); }
 		public void SetBool (string n, bool v) { parameters [n] = v; }
 		public bool GetBool (string n) { return parameters.TryGetValue (n, out object v) && (bool)v; }
@@ -95,7 +95,22 @@ namespace UnityEngine
 		public int GetInteger (string n) { return parameters.TryGetValue (n, out object v) ? (int)v : 0; }
 		public void SetFloat (string n, float v) { parameters [n] = v; }
 		public float GetFloat (string n) { return parameters.TryGetValue (n, out object v) ? (float)v : 0f; }
-		public void Play (string s) { state = s; }
+		public void Play (string s) { state = s; ClipEvents (s); }
+		// The animation events of the clip a trigger or state starts, as its clip asset holds them (scenes.json:
+		// "clipEvents": ["trigger=method,method"]): the clip ends at once, so they reach the object's scripts
+		// one after the other, a tenth of a second of game time apart.
+		public string[] clipEvents;
+		void ClipEvents (string clip)
+		{
+			if (clipEvents == null) return;
+			foreach (string e in clipEvents) {
+				string[] kv = e.Split ('=');
+				if (kv [0] != clip) continue;
+				string[] methods = kv [1].Split (',');
+				for (int i = 0; i < methods.Length; i++)
+					foreach (MonoBehaviour m in GetComponents<MonoBehaviour> ()) Engine.Invoke (m, methods [i], (i + 1) * 0.1f, -1);
+			}
+		}
 	}
 
 	public class Animation : Behaviour
