@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 //After the player's match day (scene PlayerAttributeChange_WC after MatchSim, PlayerAttributeChange when he was not
 //picked): what the match did to his batting and bowling form, then on to the standings. His team's match that he
-//was not picked for is simulated here, as the career week screen does with it. After the practice match (the
+//was not picked for is simulated here (one he played in MatchSim has its result already), as the career week screen does with it. After the practice match (the
 //first of a career) the practice is over and the week goes on from the home screen, as skipping it does.
 public class PlayerAttributeChange : MonoBehaviour
 {
@@ -15,7 +15,9 @@ public class PlayerAttributeChange : MonoBehaviour
 		Time.timeScale = 1;
 		practice = !DataManager.instance.calender.PracticePlayed;
 		Match match = DataManager.instance.matchManger.playerMatch;
-		if (match != null && !match.matchPlayed)
+		if (match != null && match.userPlayInfo != null)
+			match.matchPlayed = true;   // played in MatchSim, which leaves its result and the player's play on it
+		else if (match != null && !match.matchPlayed)
 			match.autoSimMatch ();
 		bool played = match != null && DataManager.instance.playerCareer.playingNextMatch;
 		title.text = played ? "FORM AFTER THE MATCH" : "NOT SELECTED FOR THE MATCH";
