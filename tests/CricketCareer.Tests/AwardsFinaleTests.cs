@@ -19,34 +19,43 @@ public class AwardsFinaleTests
 		return DM.matchManger.playerMatch = m;
 	}
 
+	// a whole week from Home_WC through the player's own auto-simulated match; the auto-sim seldom makes him the
+	// star, so his real match's record is credited with 60 runs and the award before the standings read it
 	[Fact]
-	public void ManOfTheMatchPaysFiftyTimesTheMultiplierThenTheNews ()
+	public void WeekThroughARealMatchPaysTheManOfTheMatchAndTheGift ()
 	{
-		var game = StartChainTests.NewCareer ();
+		var game = new Game ();
+		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton", "input InputField Ravi",
+			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked", "add ShopPremium", "call ShopPremium.buyAutoSim");
+		CCIAP.completeForTest ("cc_sim", false);
 		DM.doublerBought ();
-		int money = DM.playerCareer.money;
-		PlayerMatch (true, true);
-		DM.calender.playerCurrentTournament.updateWeek ();   // as Standings_WC's continue does first
-		game.Do ("load ManOfTheMatch_WC");
+		game.Do ("call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.noClicked", "call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.startOfContinueClicked",
+			"call AllWeekMatchDisplay_WC.continueClicked", "call AllWeekMatchDisplay_WC.continueClicked", "call AutoSimControl.changeMode", "call AutoSimControl.changeMode", "call page1Script.ContinueButtonAction");
+		for (int i = 0; i < 20 && game.Scene == "MatchSim"; i++) game.Do ("call ScoreCardButton.OnClickContinue", "call MatchSim.btnContinuePressed", "wait 30");
+		Match m = DM.matchManger.playerMatch;
+		Assert.Equal ("PlayerAttributeChange_WC", game.Scene);
+		Assert.Equal ("FORM AFTER THE MATCH", game.Text ("PlayerAttributeChange/title"));
+		Assert.Equal ((m.formIncreasedBat > 0 ? "+" : "") + m.formIncreasedBat.ToString ("0.#"), game.Text ("PlayerAttributeChange/battingChange"));
+		Assert.True (m.matchPlayed && m.userPlayInfo.playerDidBat);
+		m.userPlayInfo.playerBatRun = 60;
+		m.playerManofTheMatch = true;
+		game.Do ("call PlayerAttributeChange.continueClicked");
+		// the result once in the table, the winner first
+		Team us = DM.countryManager.getCountry (0).getTeam (DM.playerCareer.nationalTeamId);
+		Assert.Equal ((1, m.isHomeWinner == (m.homeTeamId == us.id) ? 2 : 0), (us.tMatches, us.tPoints));
+		Assert.Equal (m.isHomeWinner ? "AUS" : "SL", game.Text ("Standings/standingsPanel/row0/texts/team"));
+		int money = DM.playerCareer.money, worth = money + 25 * DM.playerHistory.skillPoints;   // the gift: 25 x 2 coins or 2 skill points
+		game.Do ("call Standings_WC.continuePressed");
 		Assert.Equal ("NewsEvent_WC", game.Scene);
 		Assert.Equal ("Ravi gives a brilliant Man of the Match performance.", game.Text ("News/ContentText"));
 		Assert.Equal (money + 100, (int)DM.playerCareer.money);
-		Assert.Equal (2, (int)DM.calender.weekNumber);
-	}
-
-	[Fact]
-	public void HomeShowsAndGrantsTheMatchGiftAndSavesIt ()
-	{
-		var game = StartChainTests.NewCareer ();
-		DM.calender.weekNumber = 2;
-		DM.playerCareer.playingNextMatch = true;
-		PlayerMatch (true, false).userPlayInfo.playerBowlWicket = 3;
-		int worth = 2 * DM.playerCareer.money + 25 * DM.playerHistory.skillPoints;   // 25 coins or 2 skill points
-		game.Do ("load Home_WC");
-		Assert.Equal ("Take 3 wickets in a match", game.Text ("Home/giftText"));
+		game.Do ("call NewsShowController.closeClicked");
+		Assert.Equal ("Home_WC", game.Scene);
+		Assert.Equal ("Score half-century in a match", game.Text ("Home/giftText"));
 		Assert.Null (DM.matchManger.playerMatch);
 		new Game (game.data).Do ("call StartScene.continueClicked");
-		Assert.Equal (worth + 50, 2 * DM.playerCareer.money + 25 * DM.playerHistory.skillPoints);
+		Assert.Equal (worth + 100 + 50, DM.playerCareer.money + 25 * DM.playerHistory.skillPoints);
+		Assert.Equal (2, (int)DM.calender.weekNumber);
 	}
 
 	[Fact]
