@@ -101,5 +101,12 @@ public class AwardsFinaleTests
 		game.Do ("load End_WC", "call End_WC.newGameCLicked");
 		Assert.Equal ("CountrySelection_WC", game.Scene);
 		Assert.Equal (carry + 75 + 50, (int)DM.playerHistory.coinsCarryOver);
+		// the final's standings go on to the year's end by the game's own continue
+		game = StartChainTests.NewCareer ();
+		t = DM.calender.playerCurrentTournament;
+		PlayerMatch (false, false, t.tournamentFixture [35] [0]);
+		DM.calender.weekNumber = t.weekNumber = t.endWeek;
+		DM.isPlayersMatchThisDay = true;
+		Assert.Contains ("[scene] YearEndStatistic", game.Do ("load Standings_WC", "call Standings_WC.continuePressed"));
 	}
 }
