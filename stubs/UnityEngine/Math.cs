@@ -246,7 +246,7 @@ namespace UnityEngine
 		public static void InitState (int s) { rng = new System.Random (s); }
 
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
-		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
+		public static int Range (int min, int max) { return max == min ? min : max < min ? min - rng.Next (min - max) : rng.Next (min, max); } // reversed bounds: (max, min], as Unity's
 		public static float value { get { return (float)rng.NextDouble (); } }
 	}
 
