@@ -30,15 +30,32 @@ public class MatchSimTests
 		return game;
 	}
 
+	// the real way in: a bat bought in the shop (3 matches), auto-sim bought, the practice match skipped on the
+	// match-day screen, the day's matches simulated, then MatchSim; auto-sim at full speed plays the whole match
 	[Fact]
 	public void AutoSimPlaysAWholeMatchToItsSavedResult ()
 	{
-		var game = MatchDay (true);
+		var game = new Game ();
+		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
+			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked",
+			"call Home.shopClicked", "call WorldCupShop.ItemHeaderSelect BAT", "call WorldCupShop.itemClicked 0", "call ShopItemDescriptionPanel.ItemBought",
+			"call ButtonClickEvents.sceneChange Home_WC", "add ShopPremium", "call ShopPremium.buyAutoSim");
+		CCIAP.completeForTest ("cc_sim", false);
+		int itemId = DM.weldaRel.equippedItemTable [ShopDesigner.ShopItemType.BAT], left = DM.weldaRel.boughtItemTable [itemId];
+		game.Do ("call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.noClicked", "call Home.playButtonClicked",
+			"call AllWeekMatchDisplay_WC.startOfContinueClicked", "call AllWeekMatchDisplay_WC.continueClicked");
+		Assert.Equal ("MatchSim", game.Scene);
 		var log = game.Do ("call AutoSimControl.changeMode", "call AutoSimControl.changeMode", "call page1Script.ContinueButtonAction");
-		for (int i = 0; i < 20 && game.Scene == "MatchSim"; i++) log.AddRange (game.Do ("call ScoreCardButton.OnClickContinue", "call MatchSim.btnContinuePressed", "wait 30"));
+		for (int i = 0; i < 20 && game.Scene == "MatchSim"; i++) log.AddRange (game.Do ("show", "call ScoreCardButton.OnClickContinue", "call MatchSim.btnContinuePressed", "wait 30"));
 		Assert.Equal ("PlayerAttributeChange_WC", game.Scene);
-		Assert.Contains (log, l => l.Contains ("UserTeamWOn="));
 		Match m = DM.matchManger.playerMatch;
-		Assert.True (m.homeRunsScored > 0 && m.userPlayInfo != null);
+		Country c = DM.countryManager.getCountry (DM.playerCareer.countryId);
+		Team winner = c.getTeam (m.isHomeWinner ? m.homeTeamId : m.awayTeamId), loser = c.getTeam (m.isHomeWinner ? m.awayTeamId : m.homeTeamId);
+		Assert.True (m.homeRunsScored > 0 && m.awayRunsScored > 0 && m.userPlayInfo != null);
+		Assert.Contains (log, l => l.Contains (winner.name + " win the match!"));
+		Assert.Contains (log, l => l.StartsWith ("ScoreCard(Clone)/Batting/totalRunText: Total:"));
+		Assert.True (winner.tWin == 1 && winner.tPoints == 2 && loser.tLose == 1);
+		Assert.Equal (1, DM.playerCareer.playerBatStats.matches);
+		Assert.Equal (left - 1, DM.weldaRel.boughtItemTable [itemId]);
 	}
 }

@@ -216,6 +216,7 @@ public partial class MatchSim : MonoBehaviour
         }
 
         DataManager.instance.matchManger.playerMatch.setMatchResult();
+        DataManager.instance.matchManger.playerMatch.matchPlayed = true;
 
         bool manOfTheMatch = scoreManager.isManOfTheMatch();
         DataManager.instance.matchManger.playerMatch.playerManofTheMatch = manOfTheMatch;
