@@ -55,6 +55,16 @@ public class MatchSimTests
 		Assert.Contains (log, l => l.Contains (winner.name + " win the match!"));
 		Assert.Contains (log, l => l.StartsWith ("ScoreCard(Clone)/Batting/totalRunText: Total:"));
 		Assert.True (winner.tWin == 1 && winner.tPoints == 2 && loser.tLose == 1);
+		// the first innings ends on its overs or ten wickets; the chase also ends once the target is passed
+		float[] first = m.homeBatFirst ? new[] { m.homeRunsScored, m.homeOversPlayed, m.HomeRunsWicketsFallen } : new[] { m.awayRunsScored, m.awayOversPlayed, m.awayWicketsFallen };
+		float[] chase = m.homeBatFirst ? new[] { m.awayRunsScored, m.awayOversPlayed, m.awayWicketsFallen } : new[] { m.homeRunsScored, m.homeOversPlayed, m.HomeRunsWicketsFallen };
+		Assert.True (first [1] == m.totalBallsToSim || first [2] == 10);
+		Assert.True (chase [1] == m.totalBallsToSim || chase [2] == 10 || chase [0] > first [0]);
+		Assert.Equal (m.isHomeWinner, m.homeRunsScored > m.awayRunsScored || (m.homeRunsScored == m.awayRunsScored && m.HomeRunsWicketsFallen >= m.awayWicketsFallen));
+		// net run rate: runs per over scored less runs per over conceded, the same to both sides
+		Team home = c.getTeam (m.homeTeamId);
+		Assert.Equal (6f * (m.homeRunsScored / m.homeOversPlayed - m.awayRunsScored / m.awayOversPlayed), home.tNetRunRate, 3);
+		Assert.Equal (-home.tNetRunRate, c.getTeam (m.awayTeamId).tNetRunRate, 3);
 		Assert.Equal (1, DM.playerCareer.playerBatStats.matches);
 		Assert.Equal (left - 1, DM.weldaRel.boughtItemTable [itemId]);
 	}
