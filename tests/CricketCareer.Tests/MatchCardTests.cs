@@ -57,23 +57,24 @@ public class MatchCardTests
 	[Fact]
 	public void DrawerBuysAndEquipsAnActiveCardUsedAtTheUsersTurn ()
 	{
+		UnityEngine.Random.InitState (2);	// a toss and balls where the player's first turn is his batting
 		var game = MatchDay ();
 		game.Do ("call page1Script.ContinueButtonAction", "call MatchSim.ButtonCard");
-		bool bat = MatchSim.Instance.checkUserBatting ();
-		string panel = "CardDrawer/ActiveCardPanel/Cards/Panel/" + (bat ? "Batting" : "Bowling") + "/ActiveCardSelection/Card0/Count/Text";
-		Cards.ActiveCards card = bat ? Cards.ActiveCards.NOTOUT_BATTING : Cards.ActiveCards.PERFECT_ACCURACY_METER_BOWLING;
-		game.Do ("call ActiveCardSelection.ActiveCardSelectButton" + (bat ? 1 : 4) + "Action", "call MatchSim.BuyButton", "call MatchSim.PopUpOkButton");
+		Assert.True (MatchSim.Instance.checkUserBatting ());
+		Cards.ActiveCards card = Cards.ActiveCards.NOTOUT_BATTING;
+		game.Do ("call ActiveCardSelection.ActiveCardSelectButton1Action", "call MatchSim.BuyButton", "call MatchSim.PopUpOkButton");
 		Assert.Equal (C.getActiveCardName (card).ToUpper (), game.Text ("CardDrawer/ActiveCardPanel/Description/Header"));
 		Assert.Equal ("40", game.Text ("CardDrawer/ActiveCardPanel/Coins"));
-		Assert.Equal ("1", game.Text (panel));
+		Assert.Equal ("1", game.Text ("CardDrawer/ActiveCardPanel/Cards/Panel/Batting/ActiveCardSelection/Card0/Count/Text"));
 		Assert.Equal (card, page1Script.Instance.GetSelectedActiveCard ());
 		game.Do ("call MatchSim.ButtonShopCard");
 		Assert.Equal ("Shot+", game.Text ("ShopCardCanvas/Panel/nameTexts0"));
 		game.Do ("call MatchSim.ButtonContinue");
 		Assert.True (MatchSim.Instance.activeCardUse);
-		// the user's turn: the flow takes the equipped card (as at its waitForContinue) and uses it up
-		MatchSim.Instance.cardActiveCard = page1Script.Instance.GetSelectedActiveCard ();
-		MatchSim.Instance.ConsumeActiveCard ();
+		// the user's turn: the flow takes the equipped card after its continue button and uses it up with the turn
+		// (its minigames end untouched: a missed ball), then ConsumeActiveCard
+		Assert.Contains ("[analytics] CONSUME_CARD Active Card Name=" + C.getActiveCardName (card), game.Do ("call MatchSim.btnContinuePressed", "wait 30"));
+		Assert.Equal (card, MatchSim.Instance.cardActiveCard);
 		Assert.Equal (0, C.getActiveCardCount (card));
 		Assert.Equal (Cards.ActiveCards.NONE, page1Script.Instance.GetSelectedActiveCard ());
 	}
