@@ -68,4 +68,27 @@ public class MatchSimTests
 		Assert.Equal (1, DM.playerCareer.playerBatStats.matches);
 		Assert.Equal (left - 1, DM.weldaRel.boughtItemTable [itemId]);
 	}
+
+	// the captain's objective shows before the player's first batting turn; once met (his runs set in the match's own
+	// figures) the innings end pays its reward; his first run unlocks an achievement whose card pops up in the match
+	[Fact]
+	public void ObjectiveMetPaysAndAnAchievementPopsUp ()
+	{
+		UnityEngine.Random.InitState (3);	// he bats first and opens: the objective comes before his first ball
+		var game = MatchDay ();
+		game.Do ("call page1Script.ContinueButtonAction");
+		MatchSim ms = MatchSim.Instance;
+		Objective o = ms.obj.GetComponent<Objective> ();
+		Assert.StartsWith ("I want you to score at least", game.Text ("Canvases/Objective/text"));
+		int money = DM.playerCareer.money;
+		ms.userPlayInfo.playerBatRun = 40;
+		ms.totalBallsToSim = ms.getBowlingScore ().bowlBall + 3;	// the innings ends (and the objective is checked) 3 balls on
+		for (int i = 0; i < 10 && !o.successful; i++) game.Do ("call MatchSim.btnContinuePressed", "wait 10");
+		Assert.Equal (money + o.theReward, DM.playerCareer.money);
+		Assert.True (o.successful);
+		Assert.Equal (1, DM.objectiveCompleteVal);
+		var ach = (AnAchievement) ((CC.Achievement) DM.achievements.listOfAchievementTypes [0]).getTheCurrentListOfAchievements () [0];
+		Assert.True (ach.unlocked);
+		Assert.Equal (ach.name, game.Text ("Canvases/Achievements/Ach0/text"));
+	}
 }
