@@ -33,7 +33,10 @@ public class SeasonProgressionTests
 		Match m = DM.matchManger.otherMatches [0];
 		Assert.True (m.matchPlayed);
 		Assert.Equal (m.homeRunsScored + "/" + m.HomeRunsWicketsFallen, game.Text ("AllWeekMatchDisplay/matches/match0/bg/team1Score"));
-		Assert.Matches ("^[A-Z]+ won by \\d+ (runs|wickets)$", game.Text ("AllWeekMatchDisplay/matches/match0/bg/TopText"));
+		// the margin: runs when the winner batted first, else the wickets it had left
+		bool winnerFirst = m.isHomeWinner == m.homeBatFirst;
+		float margin = winnerFirst ? System.Math.Abs (m.homeRunsScored - m.awayRunsScored) : 10 - (m.isHomeWinner ? m.HomeRunsWicketsFallen : m.awayWicketsFallen);
+		Assert.Matches ("^[A-Z]+ won by " + margin + (winnerFirst ? " runs$" : " wickets$"), game.Text ("AllWeekMatchDisplay/matches/match0/bg/TopText"));
 		var log = game.Do ("call AllWeekMatchDisplay_WC.matchClicked AllWeekMatchDisplay/matches/match0", "call AllWeekMatchDisplay_WC.scoreCardRightClicked");
 		Assert.DoesNotContain (log, l => l.StartsWith ("[exception]"));
 		Assert.Equal ("INNINGS: 2/2", game.Text ("ScoreCard/inningsNum"));
