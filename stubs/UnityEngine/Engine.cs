@@ -365,7 +365,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (var m in made) Apply (m.script, m.values);
-			foreach (var m in made) FillUnset (m.script, null);
+			foreach (var m in made) FillUnset (m.script);
 			foreach (GameObject go in inactive) go.activeSelfValue = false;
 			foreach (var m in made) if (m.script.gameObject.activeInHierarchy && !m.script.awoken) Safe (() => Wake (m.script));
 		}
@@ -375,10 +375,9 @@ namespace UnityEngine
 		{
 			Type type = FindType (script) ?? throw new Exception ("no script " + script);
 			var go = new GameObject (script);
-			GameObject before = constructing;
 			var m = (MonoBehaviour)Construct (type, go);
 			go.components.Add (m);
-			FillUnset (m, null);
+			FillUnset (m);
 			Wake (m);
 			return m;
 		}
@@ -467,7 +466,7 @@ namespace UnityEngine
 			return type.IsAbstract ? null : child.GetComponent (type);
 		}
 
-		internal static void FillUnset (Component script, HashSet<object> seen)
+		internal static void FillUnset (Component script)
 		{
 			for (Type t = script.GetType (); t != null && !IsUnityType (t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (AnyInstance | BindingFlags.DeclaredOnly)) {
