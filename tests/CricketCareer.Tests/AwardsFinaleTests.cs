@@ -26,7 +26,7 @@ public class AwardsFinaleTests
 	{
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton", "input InputField Ravi",
-			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked", "add ShopPremium", "call ShopPremium.buyAutoSim");
+			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked", "call NewsShowController.closeClicked", "add ShopPremium", "call ShopPremium.buyAutoSim");
 		CCIAP.completeForTest ("cc_sim", false);
 		DM.doublerBought ();
 		game.Do ("call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.noClicked", "call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.startOfContinueClicked",

@@ -12,7 +12,7 @@ public class MatchCardTests
 	{
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
-			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked",
+			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked",
 			"call NewsShowController.closeClicked", "call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.noClicked",
 			"call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.startOfContinueClicked",
 			"call AllWeekMatchDisplay_WC.continueClicked", "call AllWeekMatchDisplay_WC.continueClicked");

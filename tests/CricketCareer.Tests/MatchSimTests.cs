@@ -13,7 +13,7 @@ public class MatchSimTests
 	{
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
-			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked");
+			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked", "call NewsShowController.closeClicked");
 		if (autosim) {
 			game.Do ("add ShopPremium", "call ShopPremium.buyAutoSim");
 			Assert.False (DM.playerHistory.autosimPurchased);
@@ -37,7 +37,7 @@ public class MatchSimTests
 	{
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
-			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked",
+			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked", "call NewsShowController.closeClicked",
 			"call Home.shopClicked", "call WorldCupShop.ItemHeaderSelect BAT", "call WorldCupShop.itemClicked 0", "call ShopItemDescriptionPanel.ItemBought",
 			"call ButtonClickEvents.sceneChange Home_WC", "add ShopPremium", "call ShopPremium.buyAutoSim");
 		CCIAP.completeForTest ("cc_sim", false);

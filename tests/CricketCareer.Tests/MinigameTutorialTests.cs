@@ -11,7 +11,7 @@ public class MinigameTutorialTests
 	{
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
-			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked",
+			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked",
 			"call NewsShowController.closeClicked", "call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.continueClicked");
 		Assert.Equal ("MatchSim", game.Scene);
 		Assert.True (MatchSim.Instance.isTutorialOn);

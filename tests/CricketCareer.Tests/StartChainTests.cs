@@ -11,7 +11,7 @@ public class StartChainTests
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ArrowRightButton",
 			"call CountrySelection.ContinueButton", "call PlayerInfo_WC.rightClicked", "input InputField Ravi",
-			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call NewsShowController.closeClicked");
+			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked", "call NewsShowController.closeClicked");
 		return game;
 	}
 
@@ -51,6 +51,9 @@ public class StartChainTests
 		Assert.Equal ("PlayerInfo_WC", game.Scene);
 		Assert.Equal ("Please enter your name.", game.Text ("PlayerInfo/popUp/Text"));
 		game.Do ("call PlayerInfo_WC.okClicked", "input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked");
+		// no graphics quality chosen yet: the quality screen comes first
+		Assert.Equal ("QualitySettingsScene", game.Scene);
+		game.Do ("call QualitySettingsController.qualityClicked 1", "call QualitySettingsController.continueClicked");
 		Assert.Equal ("NewsEvent_WC", game.Scene);
 		string replaced = DM.switchedPlayer.name;
 		Assert.Equal (replaced + " injured! Will miss World Cup", game.Text ("News/HeaderText"));
@@ -66,6 +69,54 @@ public class StartChainTests
 		Assert.Equal ("50%", game.Text ("Home/playerBattingForm/Text"));
 		// Ravi stands in the squad of his team in place of the injured player
 		Assert.True (((System.Collections.IList)DM.squadManager.squads [2].squad).Contains ((object)DM.playerCareer));
+	}
+
+	[Fact]
+	public void QualityChosenInTheStartMenuIsSavedAppliedAtTheNextStartAndSkippedInANewCareer ()
+	{
+		var game = new Game ();
+		game.Do ("call StartScene.optionsClicked", "call StartScene.QualityButtonClicked");
+		Assert.Equal ("GRAPHICS QUALITY", game.Text ("Start/QualitySettings/Title"));
+		game.Do ("call QualitySettingsController.qualityClicked 2", "call QualitySettingsController.continueClicked");
+		Assert.Equal ("Start_WC", game.Scene);
+		Assert.Null (game.Text ("Start/QualitySettings/Title"));
+		Assert.Contains ("Quality=2", File.ReadAllLines (Path.Combine (game.data, "PlayerPrefs.txt")));
+		UnityEngine.QualitySettings.SetQualityLevel (0, true);
+		game = new Game (game.data);
+		Assert.Equal (2, UnityEngine.QualitySettings.GetQualityLevel ());
+		game.Do ("call StartScene.playClicked", "call CountrySelection.ContinueButton", "input InputField Ravi",
+			"call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked");
+		Assert.Equal ("NewsEvent_WC", game.Scene);
+	}
+
+	[Fact]
+	public void CreditsShowTheirTitleAndGoBackToTheStartMenu ()
+	{
+		var game = new Game ();
+		game.Do ("call StartScene.creditsClicked");
+		Assert.Equal ("credit", game.Scene);
+		Assert.Equal ("CREDITS", game.Text ("Credits/Title"));
+		game.Do ("call ButtonClickEvents.sceneChange Start_WC");
+		Assert.Equal ("Start_WC", game.Scene);
+	}
+
+	[Fact]
+	public void AllRounderFromPlayerInfoIsOfferedUnpaidAndStaysLocked ()
+	{
+		var game = new Game ();
+		game.Do ("call StartScene.playClicked", "call CountrySelection.ContinueButton", "call PlayerInfo_WC.leftClicked", "call PlayerInfo_WC.buyAllrounderClicked");
+		Assert.Equal ("ShopPremium_WC", game.Scene);
+		Assert.Equal ("ALL ROUNDER", game.Text ("Premium/Description/Name"));
+		Assert.Equal ("$1.99", game.Text ("Premium/Description/Price"));
+		game.Do ("call ShopPremium_WC.buyClicked");
+		Assert.NotNull (game.Text ("Premium/AllRounderPopUp/Text"));
+		Assert.False (UnityEngine.GameObject.Find ("Premium").transform.Find ("AllRounderPopUp/Coins").GetComponent<UnityEngine.UI.Button> ().interactable);
+		Assert.Contains ("[store] cc.wc2015.allrounder not paid", game.Do ("call ShopPremium_WC.popUpIAPButtonClicked"));
+		game.Do ("key Escape");
+		Assert.Equal ("PlayerInfo_WC", game.Scene);
+		Assert.Equal (0, DM.careerEnd);
+		Assert.NotNull (game.Text ("PlayerInfo/lockedAllRounder/Text"));
+		Assert.Null (game.Text ("PlayerInfo/Continue/Text"));
 	}
 
 	[Fact]

@@ -13,7 +13,8 @@ public class DataManager : MonoBehaviour
 
 	public bool isWorldCup;
 
-	public Player playerCareer;
+	//before a career is created: a blank player with no coins (the premium shop, reached from PlayerInfo_WC, reads his money)
+	public Player playerCareer = new Player ();
 	public Player switchedPlayer;
 	public Player manOfTheSeries;
 	public PlayerHistory playerHistory = new PlayerHistory ();
@@ -63,6 +64,8 @@ public class DataManager : MonoBehaviour
 		DontDestroyOnLoad (gameObject);
 		doubler = PlayerPrefs.GetInt ("doubler", 0);
 		careerEnd = PlayerPrefs.GetInt ("allrounder", 0);
+		//the quality screen comes once in a new career until a level has been chosen
+		QualitySettingsinitial = !PlayerPrefs.HasKey ("Quality");
 		weldaRel = new WeldaRel ();
 		inventory = new Inventory ();
 		inGameObjectives = new InGameObjectives ();
