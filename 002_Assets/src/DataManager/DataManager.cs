@@ -35,7 +35,8 @@ public class DataManager : MonoBehaviour
 
 	public bool startSceneTransitions = true;
 	public bool QualityCurrentSceneStart;
-	public bool QualitySettingsinitial;
+	//the quality screen comes in a new career until a level has been chosen
+	public bool QualitySettingsinitial { get { return !PlayerPrefs.HasKey ("Quality"); } }
 	public bool goingToStandingsFromHome;
 	public bool gotToAllrounderBuyFromPlayerInfo;
 	public bool viewAchFromHome;
@@ -64,8 +65,6 @@ public class DataManager : MonoBehaviour
 		DontDestroyOnLoad (gameObject);
 		doubler = PlayerPrefs.GetInt ("doubler", 0);
 		careerEnd = PlayerPrefs.GetInt ("allrounder", 0);
-		//the quality screen comes once in a new career until a level has been chosen
-		QualitySettingsinitial = !PlayerPrefs.HasKey ("Quality");
 		weldaRel = new WeldaRel ();
 		inventory = new Inventory ();
 		inGameObjectives = new InGameObjectives ();

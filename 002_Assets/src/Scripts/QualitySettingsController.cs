@@ -9,7 +9,6 @@ public class QualitySettingsController : MonoBehaviour
 		QualitySettings.SetQualityLevel (level, true);
 		PlayerPrefs.SetInt ("Quality", level);
 		PlayerPrefs.Save ();
-		DataManager.instance.QualitySettingsinitial = false;
 	}
 
 	public void continueClicked()
