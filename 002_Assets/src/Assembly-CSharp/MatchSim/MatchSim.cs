@@ -605,7 +605,7 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 4)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 7 && Mathf.Abs(MatchSim.instance.getRunRate() - MatchSim.instance.getRequiredRunRate()) > -1f)
+					if (MatchSim.instance.getBattingScore().batWicket < 7 && MatchSim.instance.getRunRate() - MatchSim.instance.getRequiredRunRate() > 1f)
 					{
 						text = "From here on out, should be an easy win for the batting team";
 					}
