@@ -29,7 +29,7 @@ public class LocomotionAgent : MonoBehaviour
             Vector3 velocity = Quaternion.Inverse(transform.rotation) * agent.desiredVelocity;
 
             float angle = Mathf.Atan2(velocity.x, velocity.z) * 180.0f / 3.14159f;
-            locomotion.Do(agent.speed, angle);
+            locomotion.Do(speed, angle);
         }
     }
 
