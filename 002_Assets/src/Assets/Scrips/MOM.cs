@@ -51,7 +51,7 @@ public class MOM : MonoBehaviour {
 
 	IEnumerator showAnimation() {
 		PlayListManager.getInstance().playFX(PlayListManager.SoundFXType.FX_CHEER);
-		reward.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "+" + DataManager.instance.playerCareer.getMoneyMultiplier () * 2;
+		reward.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "+" + DataManager.instance.playerCareer.getMoneyMultiplier () * 50;
 		fireworks.SetActive (true);
 		PlayListManager.getInstance ().playFX (PlayListManager.SoundFXType.FX_FIRE_WORKS);
 		yield return new WaitForSeconds (2);
