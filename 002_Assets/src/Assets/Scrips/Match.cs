@@ -117,7 +117,7 @@ public class Match{
 		if (isHomeWinner) {
 			winningChanceRange = Utility.range (-100, 100, 100, 900, homeRating - awayRating);
 		} else {
-			winningChanceRange = Utility.range (-100, 100, 900, 100, awayRating - homeRating);
+			winningChanceRange = Utility.range (-100, 100, 100, 900, awayRating - homeRating);
 		}
 
 		if (Random.Range (0, 1000) > winningChanceRange) {
