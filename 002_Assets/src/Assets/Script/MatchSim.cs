@@ -992,7 +992,7 @@ public partial class MatchSim : MonoBehaviour
         }
         else
         {
-            foreach (PlayerData cent in scoreManager.ListCenturianFirstTeam)
+            foreach (PlayerData cent in scoreManager.ListCenturianSecondTeam)
             {
                 if (!commentedCenturian.Contains(cent))
                 {
@@ -1001,7 +1001,7 @@ public partial class MatchSim : MonoBehaviour
                     break;
                 }
             }
-            foreach (PlayerData halfCent in scoreManager.ListHalfCenturyFirstTeam)
+            foreach (PlayerData halfCent in scoreManager.ListHalfCenturySecondTeam)
             {
                 if (!commentedHalfCenturian.Contains(halfCent))
                 {
