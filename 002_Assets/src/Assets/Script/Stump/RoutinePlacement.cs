@@ -675,7 +675,8 @@ public class RoutinePlacement:MonoBehaviour
 
 		if( runLastBall == 4 )
 		{
-			AudioManagerTest.getInstance ().crowdCheer ();
+			if (AudioManagerTest.getInstance () != null)
+				AudioManagerTest.getInstance ().crowdCheer ();
 			yield return( routine.runTask( CCUtility.Instance.delay(timeAfterWicket_4_6), CCUtility.Instance.eventCommon ) );
 			if(canvasMinigame!=null)
 				canvasMinigame.gameObject.SetActive(false);
@@ -691,7 +692,8 @@ public class RoutinePlacement:MonoBehaviour
 		}
 		else if( runLastBall == 6 )
 		{
-			AudioManagerTest.getInstance ().crowdCheer ();
+			if (AudioManagerTest.getInstance () != null)
+				AudioManagerTest.getInstance ().crowdCheer ();
 			yield return( routine.runTask( CCUtility.Instance.delay(timeAfterWicket_4_6), CCUtility.Instance.eventCommon ) );
 			if(canvasMinigame!=null)
 				canvasMinigame.gameObject.SetActive(false);
