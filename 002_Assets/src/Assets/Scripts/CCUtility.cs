@@ -154,7 +154,11 @@ public class CCUtility : MonoBehaviour
 		FielderAngle f1 = null;
 		FielderAngle f2 = null;
 		
-		int gapNo = UnityEngine.Random.Range(minGapNo, UnityEngine.Mathf.Min(listGap.Count, maxGapNo + 1));
+		if(listGap.Count == 0) {
+			hitTarget = getRandomPoint((int)a1, (int)a2, minDistance, maxDistance);
+			return;
+		}
+		int gapNo = UnityEngine.Random.Range(UnityEngine.Mathf.Min(minGapNo, listGap.Count - 1), UnityEngine.Mathf.Min(listGap.Count, maxGapNo + 1));
 		int index = ((Gap)listGap[gapNo]).index;
 		f1 = (FielderAngle)listFa[index];
 		f2 = (FielderAngle)listFa[index + 1];
@@ -281,8 +285,13 @@ public class CCUtility : MonoBehaviour
 		Fielder[] list = (Fielder[])UnityEngine.Object.FindObjectsOfType(typeof(Fielder));
 		
 		bool offSideP = false;
+		if(!list.Any(f => f.transform.position != CommonInfo.Instance.bowler.transform.position &&
+		   (findFielderAngle(Ball.Instance.transform.position, f) >= 0 && findFielderAngle(Ball.Instance.transform.position, f) <= 180) == offSide)) {
+			target = offSide ? getRandomPoint(0, 180, 0.3f, 0.8f) : getRandomPoint(180, 360, 0.3f, 0.8f);
+			return;
+		}
 		do {
-			int r = UnityEngine.Random.Range(0, list.Length - 1);
+			int r = UnityEngine.Random.Range(0, list.Length);
 			target = list[r].transform.position;
 			float tAngle = findFielderAngle(Ball.Instance.transform.position, list[r]);
 			if(tAngle >= 0 && tAngle <=  180)
