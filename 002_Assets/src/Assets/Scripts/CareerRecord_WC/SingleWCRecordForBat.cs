@@ -33,8 +33,8 @@ public class SingleWCRecordForBat : MonoBehaviour {
         highestSrBool = CheckRecord(highestSr[1].text, highestSr[2].text);
         Debug.Log("highest srbool is " + highestSrBool);
 
-        fastestCentury[0].text = "" + DataManager.instance.recordManager.mostCenturyInTournament[2].name;
-        fastestCentury[1].text = "" + DataManager.instance.recordManager.mostCenturyInTournament[2].value;
+        fastestCentury[0].text = "" + DataManager.instance.recordManager.mostCenturyInTournament[0].name;
+        fastestCentury[1].text = "" + DataManager.instance.recordManager.mostCenturyInTournament[0].value;
         fastestCentury[2].text = "" + DataManager.instance.playerCareer.playerBatStats.hundreds;
         fastestCenturyBool = CheckRecord(fastestCentury[1].text, fastestCentury[2].text);
         Debug.Log("fastest centuray bool is " + fastestCenturyBool);
