@@ -150,6 +150,7 @@ public class UIFieldingThrow : MonoBehaviour
             {
                 isAnimateThrowMarker = false;
                 accuracy = loft = 0;
+                return;
             }
             Vector3 scale = throwMarker.transform.localScale;
             scale.y = 0.01f;
