@@ -134,7 +134,7 @@ public class ItemImageBox : MonoBehaviour {
 				enabledImageCounter ++;
 			}
 			
-			if(item.accuracy>0){
+			if(item.accuracy>0 && enabledImageCounter<2){
 				
 				int index=0;
 				if(enabledImageCounter==0){
@@ -154,7 +154,7 @@ public class ItemImageBox : MonoBehaviour {
 				enabledImageCounter ++;
 			}
 			
-			if(item.swing>0){
+			if(item.swing>0 && enabledImageCounter<2){
 				
 				int index=0;
 				if(enabledImageCounter==0){
@@ -177,7 +177,7 @@ public class ItemImageBox : MonoBehaviour {
 			}
 			
 			
-			if(item.fieldingCatch>0){
+			if(item.fieldingCatch>0 && enabledImageCounter<2){
 				
 				int index=0;
 				if(enabledImageCounter==0){
@@ -199,7 +199,7 @@ public class ItemImageBox : MonoBehaviour {
 				enabledImageCounter ++;
 			}
 			
-			if(item.fieldingThrow>0){
+			if(item.fieldingThrow>0 && enabledImageCounter<2){
 				
 				int index=0;
 				if(enabledImageCounter==0){
