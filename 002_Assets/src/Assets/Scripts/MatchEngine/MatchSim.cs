@@ -68,7 +68,7 @@ public partial class MatchSim : MonoBehaviour
         float trueBowlSkill = DataManager.instance.playerCareer.getAccuracySkill() * 0.5f + DataManager.instance.playerCareer.getSwingSkill() * 0.5f;
         float currentForm = DataManager.instance.playerCareer.bowlingForm; //form of exact m-th match
         float oldForm = bowlingForm; //form of m-1 th match 
-        float cv = trueBowlSkill * 0.8f + (currentForm / 100f * 0.5f + oldForm / 100f * 0.5f) * 0.2f;
+        float cv = trueBowlSkill * 0.8f + (currentForm / 100f * 0.5f + oldForm / 100f * 0.5f) * (trueBowlSkill * 0.2f);
 
         if (aMatch.matchType == Match.MatchType.T20)
         {
