@@ -541,6 +541,11 @@ public partial class MatchSim : MonoBehaviour
 
         public float getFieldingSuccessRate()
         {
+            //only the kind of chance that came counts; with none at all (0/0) no band below matches and the form stays
+            if (playerFieldingChances == 0)
+                return ((float)playerFieldingCatchTaken / (float)playerFieldingCatchChances) * 100f;
+            if (playerFieldingCatchChances == 0)
+                return ((float)playerFieldingRunOut / (float)playerFieldingChances) * 100f;
             return (((float)playerFieldingRunOut / (float)playerFieldingChances) * 50f + ((float)playerFieldingCatchTaken / (float)playerFieldingCatchChances) * 50f);
         }
 
