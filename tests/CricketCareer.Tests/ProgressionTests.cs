@@ -82,6 +82,20 @@ public class ProgressionTests
 		Assert.Equal ("Home_WC", game.Scene);
 	}
 
+	// after week 1, a bowler who has not bowled yet while ten others have: no rank of his own in the bowling averages
+	[Fact]
+	public void BowlingRecordsListABowlerWhoHasNotBowledWithoutARank ()
+	{
+		var game = StartChainTests.NewCareer ();
+		foreach (Player p in DM.squadManager.GetAllPlayer ().Cast<Player> ().Where (p => p.name != "Ravi").Take (10))
+			p.playerBowlStats.innings = 1;
+		DM.calender.weekNumber = 2;
+		game.Do ("call Home.statsClicked", "call PlayerStats_WC.RecordButtonClicked", "call PlayerStats_WC.LeftButton", "call PlayerStats_WC.LeftButton",
+			"call PlayerStats_WC.LeftButton", "call PlayerStats_WC.LeftButton");
+		Assert.Equal ("BOWLING AVERAGES", game.Text ("PlayerStats/Records/Title"));
+		Assert.Equal (new[] { "Ravi", "N/A", "N/A." }, new[] { "Name", "Record", "Pos" }.Select (s => game.Text ("PlayerStats/Records/Row11/" + s)));
+	}
+
 	[Fact]
 	public void RecordScreensSetThePlayerAgainstTheRecordsAndSquadsShowBothElevens ()
 	{

@@ -161,7 +161,7 @@ public class PlayerStats_WC : MonoBehaviour {
 			RecordElementsList[count].PopulateRow( ((Player)playerList[count]).name.ToString(),((Player)playerList[count]).playerBatStats.runs.ToString(),(count+1).ToString()+"." );
 		}
 		
-		if(DataManager.instance.playerCareer.playingRole != PlayerRole.BOWLER){
+		if(DataManager.instance.playerCareer.playingRole != PlayerRole.BOWLER && pos > 0){
 			RecordElementsList[10].PopulateRow( ((Player)playerList[pos-1]).name.ToString(),((Player)playerList[pos-1]).playerBatStats.runs.ToString(),pos.ToString()+"." );
 		}
 		else{
@@ -376,7 +376,7 @@ public class PlayerStats_WC : MonoBehaviour {
 				RecordElementsList[count].PopulateRow( ((Player)playerList[count]).name.ToString(),((Player)playerList[count]).playerBowlStats.average.ToString("F2"),(count+1).ToString()+"." );
 			}
 			
-			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN){
+			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN && pos > 0){
 				RecordElementsList[10].PopulateRow( ((Player)playerList[pos-1]).name.ToString(),((Player)playerList[pos-1]).playerBowlStats.average.ToString("F2"),pos.ToString()+"." );
 			}
 			else{
@@ -410,7 +410,7 @@ public class PlayerStats_WC : MonoBehaviour {
 				RecordElementsList[count].PopulateRow( ((Player)playerList[count]).name.ToString(),((Player)playerList[count]).playerBowlStats.strikeRate.ToString("F2"),(count+1).ToString()+"." );
 			}
 			
-			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN){
+			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN && pos > 0){
 				RecordElementsList[10].PopulateRow( ((Player)playerList[pos-1]).name.ToString(),((Player)playerList[pos-1]).playerBowlStats.strikeRate.ToString("F2"),pos.ToString()+"." );
 			}
 			else{
@@ -444,7 +444,7 @@ public class PlayerStats_WC : MonoBehaviour {
 				RecordElementsList[count].PopulateRow( ((Player)playerList[count]).name.ToString(),((Player)playerList[count]).playerBowlStats.economyRate.ToString("F2"),(count+1).ToString()+"." );
 			}
 			
-			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN){
+			if(DataManager.instance.playerCareer.playingRole != PlayerRole.BATSMAN && pos > 0){
 				RecordElementsList[10].PopulateRow( ((Player)playerList[pos-1]).name.ToString(),((Player)playerList[pos-1]).playerBowlStats.economyRate.ToString("F2"),pos.ToString()+"." );
 			}
 			else{
