@@ -57,6 +57,7 @@ public class RunSim : MonoBehaviour
     }
     void projectTurn(Turn turn)
     {
+        turn.nextTurns.Clear();
         if(turn.ball >= maxBall || turn.wicket >= 10)
         {
             turn.isEnd = true;
