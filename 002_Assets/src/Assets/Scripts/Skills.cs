@@ -932,6 +932,7 @@ public class Skills : MonoBehaviour {
 	
 	public void skillBonusIncBtnClicked(){
 		hideSPUI ();
+		bool canSpend = selectedSkillBelowMax ();
 		if (selectedId == 1) {
 			increasePlacement(false);
 		} else if (selectedId == 2) {
@@ -946,8 +947,22 @@ public class Skills : MonoBehaviour {
 			increaseCatch(false);
 		}
 		
-		DataManager.instance.playerHistory.skillPoints -= incSkillBonusNum;
+		if (canSpend) {
+			DataManager.instance.playerHistory.skillPoints -= incSkillBonusNum;
+		}
 		spTextMain.text = "SP: " + DataManager.instance.playerHistory.skillPoints;
+	}
+
+	private bool selectedSkillBelowMax(){
+		switch (selectedId) {
+		case 1: return DataManager.instance.playerCareer.placementSkill < 100.0f;
+		case 2: return DataManager.instance.playerCareer.contactSkill < 100.0f;
+		case 3: return DataManager.instance.playerCareer.accuracySkill < 100.0f;
+		case 4: return DataManager.instance.playerCareer.swingSkill < 100.0f;
+		case 5: return DataManager.instance.playerCareer.throwSkill < 100.0f;
+		case 6: return DataManager.instance.playerCareer.catchSkill < 100.0f;
+		}
+		return false;
 	}
 	
 	private void showSPUI(){
