@@ -87,6 +87,7 @@ public class SeasonProgressionTests
 		Day (game);
 		game.Do ("call Home.fixtureClicked");
 		Assert.Equal ("Week 3", game.Text ("Standings/fixtureList/list/content/row(Clone)/week"));
+		Assert.Contains ("[scene] Home_WC", game.Do ("key Escape"));	// back to the World Cup home, as the back button
 		game.Do ("load AllWeekMatchDisplay_Career");
 		Assert.Equal ("Game Week 1", game.Text ("AllWeekMatchDisplay/weekBar/Text"));
 		game.Do ("call AllWeekMatchDisplay.setAllMatches", "call AllWeekMatchDisplay.continueClicked");

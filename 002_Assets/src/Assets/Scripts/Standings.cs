@@ -440,7 +440,7 @@ public class Standings : MonoBehaviour
         {
             if (DataManager.instance.goingToStandingsFromHome)
             {
-                Application.LoadLevel("Home");
+                backCLicked();
             }
             else
             {
