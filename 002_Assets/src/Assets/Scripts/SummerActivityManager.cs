@@ -146,7 +146,7 @@ public class SummerActivityManager : MonoBehaviour
     void PopulateActivityEleven()
     {
         SummerActivity x = new SummerActivity();
-        x.activity_id = 1;
+        x.activity_id = 11;
         x.activity_name = "Ocean cruise";
         x.activity_description = "Spend the summer cruising around the sea with your family on a cruise ship. Enjoy the sea breeze and endless horizons. Maybe get the courage to wear pink afterwards.";
         activity_list[10] = x;
@@ -155,7 +155,7 @@ public class SummerActivityManager : MonoBehaviour
     void PopulateActivityTwelve()
     {
         SummerActivity x = new SummerActivity();
-        x.activity_id = 1;
+        x.activity_id = 12;
         x.activity_name = "Swimming competition";
         x.activity_description = "Spend the summer in the community swimming pool. Develop those all important shoulder muscles and washboard abs. No one will call you a princess again. ";
         activity_list[11] = x;
