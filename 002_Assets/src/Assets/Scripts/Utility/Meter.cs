@@ -111,7 +111,7 @@ public class Meter : MonoBehaviour
             }
             else if (hitType == HitType.Trigger)
             {
-                if (getProgress() == triggerValue)
+                if (Mathf.Abs(getProgress() - triggerValue) <= delX / 2 / Mathf.Abs(xBarEnd - xBarStart))
                 {
                     hit();
                 }
