@@ -438,6 +438,8 @@ public class RoutineHitMarker: MonoBehaviour{
 			}else{
 				wideBall = false;
 			}
+		}else{
+			wideBall = false;
 		}
 		float accuracy=uiHitMarker.accuracy;
 		if(enableCardEffect && CardEffect.Instance.getActiveCardEffect(Cards.ActiveCards.PERFECT_ACCURACY_METER_BOWLING)){
