@@ -92,7 +92,7 @@ public class ShopItemDescriptionPanel : MonoBehaviour {
             attributeBoxes[0].GetComponent<AttributeDisplay>().displayAttribute(fromShop? WorldCupShop.getInstance().iconTiming :WorldCupInventory.getInstance().iconTiming ,"+" + item.contact);
             count++;
         }
-        if (item.power>0)
+        if (item.power>0 && count < 2)
         {
             int index = 0;
             if (count == 0) index = 0;
@@ -102,7 +102,7 @@ public class ShopItemDescriptionPanel : MonoBehaviour {
             attributeBoxes[index].GetComponent<AttributeDisplay>().displayAttribute(fromShop ? WorldCupShop.getInstance().iconPower : WorldCupInventory.getInstance().iconPower, "+" + item.power);
             count++;
         }
-        if (item.accuracy>0)
+        if (item.accuracy>0 && count < 2)
         {
             int index = 0;
             if (count == 0) index = 0;
@@ -112,7 +112,7 @@ public class ShopItemDescriptionPanel : MonoBehaviour {
             attributeBoxes[index].GetComponent<AttributeDisplay>().displayAttribute(fromShop ? WorldCupShop.getInstance().iconAcc : WorldCupInventory.getInstance().iconAcc, "+" + item.accuracy);
             count++;
         }
-        if (item.swing>0)
+        if (item.swing>0 && count < 2)
         {
             int index = 0;
             if (count == 0) index = 0;
@@ -122,7 +122,7 @@ public class ShopItemDescriptionPanel : MonoBehaviour {
             attributeBoxes[index].GetComponent<AttributeDisplay>().displayAttribute(fromShop ? WorldCupShop.getInstance().iconSwing : WorldCupInventory.getInstance().iconSwing, "+" + item.swing);
             count++;
         }
-        if (item.fieldingCatch>0)
+        if (item.fieldingCatch>0 && count < 2)
         {
             int index = 0;
             if (count == 0) index = 0;
@@ -132,7 +132,7 @@ public class ShopItemDescriptionPanel : MonoBehaviour {
             attributeBoxes[index].GetComponent<AttributeDisplay>().displayAttribute(fromShop ? WorldCupShop.getInstance().iconCatch : WorldCupInventory.getInstance().iconCatch, "+" + item.fieldingCatch);
             count++;
         }
-        if (item.fieldingThrow>0)
+        if (item.fieldingThrow>0 && count < 2)
         {
             int index = 0;
             if (count == 0) index = 0;
