@@ -202,7 +202,7 @@ public class BowlMarker : MonoBehaviour {
 							if(go.renderer.material == materialY){ sourceMarker = go; break; }
 						}
 					}
-				}while(sourceMarker != null && sourceMarker.renderer.material == materialY && counter < 5);
+				}while(sourceMarker != null && sourceMarker.renderer.material != materialY && counter < 5);
 			}while(sourceMarker == null);
 
             this.setMarkerType(mode, sourceMarker);						
