@@ -109,7 +109,7 @@ public class Bowler : MonoBehaviour {
 			await.y = transform.position.y;
 			await.x = await.x + dx;
             await.z = await.z + dz;
-			if(Vector2.Distance(transform.position, await) <= GetComponent<NavMeshAgent>().stoppingDistance){
+			if(Vector3.Distance(transform.position, await) <= GetComponent<NavMeshAgent>().stoppingDistance){
 				break;
 			}
 			yield return new WaitForEndOfFrame();
