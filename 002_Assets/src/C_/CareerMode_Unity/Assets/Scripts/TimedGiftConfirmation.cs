@@ -44,7 +44,7 @@ public class TimedGiftConfirmation : MonoBehaviour
 		
 		if (int.Parse (DataManager.instance.gameObject.GetComponent<TimerHandler> ().selectedLastGiftAmount.Substring (1, DataManager.instance.gameObject.GetComponent<TimerHandler> ().selectedLastGiftAmount.Length - 1)) == 2) {
 			if (DataManager.instance.gameObject.GetComponent<TimerHandler> ().targetTime == DataManager.instance.gameObject.GetComponent<TimerHandler> ().level5Time) {
-				giftName.text = DataManager.instance.weldaRel.getTemporaryItemName (false).ToUpper () + " FOR 2 MATCHES"; 
+				giftName.text = DataManager.instance.weldaRel.getTemporaryItemName (true).ToUpper () + " FOR 2 MATCHES"; 
 			}
 		} else {
 			giftName.text = DataManager.instance.gameObject.GetComponent<TimerHandler> ().selectedLastGiftAmount;
