@@ -95,6 +95,10 @@ public class TimerHandler : MonoBehaviour
 			sec = (int)(tempTime % 60);
 		}
 		
+		if (timerStop) {
+			yield break;
+		}
+		
 		if (tempTimeUp == false) {
 			tempTimeUp = true;
 		}
@@ -105,6 +109,7 @@ public class TimerHandler : MonoBehaviour
 
 	public void resetTimer ()
 	{
+		StopAllCoroutines ();
 		
 		selectedGiftSprite = initialGiftSprite;
 		
