@@ -91,7 +91,7 @@ public class DataManager : MonoBehaviour
 		playerHistory.removeAds = old.removeAds || saved.removeAds;
 		playerHistory.autosimPurchased = old.autosimPurchased || saved.autosimPurchased;
 		playerHistory.skillBoost = old.skillBoost || saved.skillBoost;
-		playerCareer = null;
+		playerCareer = new Player ();
 		weldaRel = new WeldaRel ();
 		inventory = new Inventory ();
 		achievements = new AchievementManager ();
