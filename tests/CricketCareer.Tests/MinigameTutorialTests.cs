@@ -12,7 +12,9 @@ public class MinigameTutorialTests
 		var game = new Game ();
 		game.Do ("call StartScene.playClicked", "call CountrySelection.ArrowRightButton", "call CountrySelection.ContinueButton",
 			"input InputField Ravi", "call ButtonClickEvents.initializePlayer", "call PlayerInfo_WC.continueClicked", "call QualitySettingsController.continueClicked",
-			"call NewsShowController.closeClicked", "call Home.playButtonClicked", "call AllWeekMatchDisplay_WC.continueClicked");
+			"call NewsShowController.closeClicked", "call Home.playButtonClicked");
+		Assert.Contains (Engine.AllActive (), t => t.path == "AllWeekMatchDisplay/continueBtn");
+		game.Do ("call AllWeekMatchDisplay_WC.continueClicked");
 		Assert.Equal ("MatchSim", game.Scene);
 		Assert.True (MatchSim.Instance.isTutorialOn);
 		game.Do ("call MatchSim.btnContinuePressed");

@@ -95,6 +95,9 @@ public class AllWeekMatchDisplay_WC : MonoBehaviour
 				StartCoroutine(showVS());
 			}
 		}
+		else {
+			StartCoroutine(showVS());
+		}
 	}
 	
 	private IEnumerator showVS()
@@ -308,6 +311,7 @@ public class AllWeekMatchDisplay_WC : MonoBehaviour
 	public void yesClicked(){
 		popUp.SetActive (false);
 		Time.timeScale = 1.6f;
+		setAllMatches ();
 		simMatchResults ();
 		continueBtn.SetActive (false);
 		backBtn.SetActive (false);
