@@ -476,7 +476,7 @@ public class FielderAI : MonoBehaviour
 		Vector2 cntr = new Vector2(CommonInfo.Instance.fieldCenter.position.x,CommonInfo.Instance.fieldCenter.position.z);
 		Vector2 point = ClosestPointOnLine(ballVector,aa,cntr);
 
-		Vector3 point3d = new Vector3(point.x,CommonInfo.Instance.fieldCenter.transform.position.y,point.y);
+		Vector3 point3d = getShortestPointOnLine(ballPos, ballPos + ballVelocity, CommonInfo.Instance.fieldCenter.position);
 		
 		float d = Vector3.Distance(point3d,CommonInfo.Instance.fieldCenter.position);
 		
