@@ -127,7 +127,7 @@ public class Calender {
 		if (playerCompetitionPlayed == false)
 		{
 			weekNumber=weekNumber+1;
-			if (weekNumber > playerCurrentTournament.endWeek) {
+			if (weekNumber > (playerCurrentTournament != null ? playerCurrentTournament.endWeek : lastWeek)) {
 				yearChanged=true;
 				weekNumber = 1;
 				increaseYear ();
@@ -135,7 +135,7 @@ public class Calender {
 				showStartYear = true;
 			}
 		}
-		else if (weekNumber == playerCurrentTournament.endWeek && DataManager.instance.isWorldCup){
+		else if (playerCurrentTournament != null && weekNumber == playerCurrentTournament.endWeek && DataManager.instance.isWorldCup){
 			yearChanged=true;
 			weekNumber = 1;
 			increaseYear ();
@@ -300,6 +300,7 @@ public class Calender {
 		}else{
 			leagueMatches = getPlayersYearlyLeagueMatches();
 			tourMatches = getPlayersYearlyTournamentMatches();
+			tourWeeks = getPlayersYearlyTournamentMatchesDayNumber();
 		}
 
 		int totalMatches = leagueMatches.Count + tourMatches.Count;
