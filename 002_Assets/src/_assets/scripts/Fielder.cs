@@ -128,7 +128,8 @@ public class Fielder : MonoBehaviour {
 	
 	void animCatch() {
 		if (animController) {
-			ballInHand.SetActive(true);
+			if (ballInHand != null)
+				ballInHand.SetActive(true);
 			transform.LookAt(CommonInfo.Instance.batPos);
 			animController.SetTrigger("switchCatch");
 		}
