@@ -33,12 +33,12 @@ public static class Program
 		switch (words [0]) {
 		case "quit": return false;
 		case "show": Show (); return true;
-		case "wait": { float s = float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture); Engine.Run ((int)Math.Ceiling (s / Engine.FrameTime), s); }; return true;
+		case "wait": { float s; if (!float.TryParse (rest, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out s)) { Engine.output ("[wait] not a number of seconds: " + rest); return true; } Engine.Run ((int)Math.Ceiling (s / Engine.FrameTime), s); }; return true;
 		case "load": Application.LoadLevel (rest); break;
 		case "add": Engine.Safe (() => Engine.Add (rest)); break;
-		case "key": Input.PressKey ((KeyCode)Enum.Parse (typeof (KeyCode), rest, true)); break;
-		case "input": TypeInto (words [1], words.Length > 2 ? words [2] : ""); break;
-		case "call": Call (words [1], words.Length > 2 ? words [2] : null); break;
+		case "key": { KeyCode k; if (!Enum.TryParse (rest, true, out k)) { Engine.output ("[key] no key " + rest); return true; } Input.PressKey (k); } break;
+		case "input": if (words.Length < 2) { Engine.output ("[input] usage: input <object> <text>"); return true; } TypeInto (words [1], words.Length > 2 ? words [2] : ""); break;
+		case "call": if (words.Length < 2) { Engine.output ("[call] usage: call <Script>.<method> [arg]"); return true; } Call (words [1], words.Length > 2 ? words [2] : null); break;
 		default: Engine.output ("commands: call <Script>.<method> [arg] | input <object> <text> | key Escape | wait <seconds> | load <scene> | add <Script> | show | quit"); return true;
 		}
 		Engine.Run (15, 60f);
