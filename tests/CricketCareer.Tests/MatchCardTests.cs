@@ -1,4 +1,4 @@
-// Match cards and active cards (issue 9): the pre-match card selection and the in-match card drawer.
+// Match cards and active cards: the pre-match card selection and the in-match card drawer.
 using Xunit;
 
 public class MatchCardTests

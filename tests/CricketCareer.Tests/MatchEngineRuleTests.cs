@@ -1,4 +1,4 @@
-// Rules of the simulated match (issue 7): ball outcomes from the density tables, commentary lines.
+// Rules of the simulated match: ball outcomes from the density tables, commentary lines.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

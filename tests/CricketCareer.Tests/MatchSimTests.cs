@@ -1,4 +1,4 @@
-// The match (issue 7): MatchSim from the match day, commentary and scoreboard, a whole auto-simulated match.
+// The match: MatchSim from the match day, commentary and scoreboard, a whole auto-simulated match.
 using System.Collections;
 using System.Linq;
 using Xunit;

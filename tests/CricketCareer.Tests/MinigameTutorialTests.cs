@@ -1,4 +1,4 @@
-// Minigames and the tutorial match (issue 8): the first match of a new career is the tutorial; the minigames
+// Minigames and the tutorial match: the first match of a new career is the tutorial; the minigames
 // start their UI and wait for the player's touch (the stand-in has none).
 using UnityEngine;
 using Xunit;

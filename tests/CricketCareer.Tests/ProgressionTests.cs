@@ -1,4 +1,4 @@
-// Progression screens (issue 11): achievements, stats and records, squad, skills and training, timed gifts,
+// Progression screens: achievements, stats and records, squad, skills and training, timed gifts,
 // summer, social buttons; and their rules.
 using System.Linq;
 using CC;

@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 // Match days (other matches simulated, scorecards), post-match form screen, WC standings and routing, week advance.
-// The user's own matches need MatchSim (another issue): here he is left out of the side (playingNextMatch false,
+// The user's own matches are MatchSim's: here he is left out of the side (playingNextMatch false,
 // as Home sets it when he is tired), so his team's match is auto-simulated by the post-match screen.
 public class SeasonProgressionTests
 {
