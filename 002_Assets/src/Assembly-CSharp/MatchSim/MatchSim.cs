@@ -94,7 +94,7 @@ public partial class MatchSim : MonoBehaviour
 					num = UnityEngine.Random.Range(0, 100);
 					num2 = 2f;
 					num3 = 1;
-					if (num < (int)((double)(100f / num2) * (double)num3++))
+					if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " is playing " + MatchSim.instance.getTeamName(1) + " today for that all important win";
 					}
@@ -109,15 +109,15 @@ public partial class MatchSim : MonoBehaviour
 					num = UnityEngine.Random.Range(0, 100);
 					num2 = 2f;
 					num3 = 1;
-					if (num < (int)((double)(100f / num2) * (double)num3++))
+					if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " will battle it out here today";
 					}
-					else if (num < (int)((double)(100f / num2) * (double)num3++))
+					else if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = "Both " + MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " desperately want to win today";
 					}
-					else if (num < (int)((double)(100f / num2) * (double)num3++))
+					else if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = "This match will decide who proceeds in the tournament";
 					}
@@ -132,7 +132,7 @@ public partial class MatchSim : MonoBehaviour
 					num = UnityEngine.Random.Range(0, 100);
 					num2 = 2f;
 					num3 = 1;
-					if (num < (int)((double)(100f / num2) * (double)num3++))
+					if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " are playing for a spot in the finals";
 					}
@@ -146,7 +146,7 @@ public partial class MatchSim : MonoBehaviour
 					array[0] = "Welcome to the 2015 World Cup Finals";
 					num2 = 2f;
 					num3 = 1;
-					if (num < (int)((double)(100f / num2) * (double)num3++))
+					if (num < (int)((double)(100f / num2) * num3++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " are playing today for the ultimate prize in cricket";
 					}
@@ -283,7 +283,7 @@ public partial class MatchSim : MonoBehaviour
 						int num = UnityEngine.Random.Range(0, 100);
 						float num2 = 2f;
 						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * (double)num3++))
+						if (num < (int)((double)(100f / num2) * num3++))
 						{
 							text = "Team " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " is off to a decent start here";
 						}
@@ -292,12 +292,12 @@ public partial class MatchSim : MonoBehaviour
 							text = getCurrentScoreString();
 						}
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 1 && (double)MatchSim.instance.getRunRate() > 6.5)
+					else if (MatchSim.instance.getBattingScore().batWicket < 1 && MatchSim.instance.getRunRate() > 6.5)
 					{
 						int num = UnityEngine.Random.Range(0, 100);
 						float num2 = 2f;
 						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * (double)num3++))
+						if (num < (int)((double)(100f / num2) * num3++))
 						{
 							text = "Team " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " is off to a great start here";
 						}
@@ -311,7 +311,7 @@ public partial class MatchSim : MonoBehaviour
 						int num = UnityEngine.Random.Range(0, 100);
 						float num2 = 2f;
 						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * (double)num3++))
+						if (num < (int)((double)(100f / num2) * num3++))
 						{
 							text = "Good start by " + MatchSim.instance.getTeamName(MatchSim.instance.currentBowling);
 						}
@@ -325,7 +325,7 @@ public partial class MatchSim : MonoBehaviour
 						int num = UnityEngine.Random.Range(0, 100);
 						float num2 = 2f;
 						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * (double)num3++))
+						if (num < (int)((double)(100f / num2) * num3++))
 						{
 							text = MatchSim.instance.getTeamName(MatchSim.instance.currentBowling) + " is using the new ball well";
 						}
@@ -341,15 +341,15 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 2)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 1 && (double)MatchSim.instance.getRunRate() > 7.0)
+					if (MatchSim.instance.getBattingScore().batWicket < 1 && MatchSim.instance.getRunRate() > 7.0)
 					{
 						text = "The bowlers look dejected after this start by " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting);
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket == 1 && (double)MatchSim.instance.getRunRate() > 6.0)
+					else if (MatchSim.instance.getBattingScore().batWicket == 1 && MatchSim.instance.getRunRate() > 6.0)
 					{
 						text = "Good start by " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " despite losing that wicket";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 2 && (double)MatchSim.instance.getRunRate() > 10.0)
+					else if (MatchSim.instance.getBattingScore().batWicket < 2 && MatchSim.instance.getRunRate() > 10.0)
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " might just set a new scoring record here";
 					}
@@ -357,11 +357,11 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " cannot afford to lose any more wickets at this stage";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 3 && (double)MatchSim.instance.getRunRate() > 7.5)
+					else if (MatchSim.instance.getBattingScore().batWicket < 3 && MatchSim.instance.getRunRate() > 7.5)
 					{
 						text = "The fans look excited. This should be a high scoring match";
 					}
-					else if ((double)MatchSim.instance.getRunRate() < 4.5)
+					else if (MatchSim.instance.getRunRate() < 4.5)
 					{
 						text = "The bowlers are performing admirably in keeping this run rate down";
 					}
@@ -372,7 +372,7 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 3)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 5 && (double)MatchSim.instance.getRunRate() > 8.5)
+					if (MatchSim.instance.getBattingScore().batWicket < 5 && MatchSim.instance.getRunRate() > 8.5)
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " should post a big total.";
 					}
@@ -384,7 +384,7 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " needs to get their act together and quickly";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 2 && (double)MatchSim.instance.getRunRate() > 5.5)
+					else if (MatchSim.instance.getBattingScore().batWicket < 2 && MatchSim.instance.getRunRate() > 5.5)
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " are playing very well";
 					}
@@ -396,7 +396,7 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = "Great batting partnership by the openers";
 					}
-					else if ((double)MatchSim.instance.getRunRate() > 7.5)
+					else if (MatchSim.instance.getRunRate() > 7.5)
 					{
 						text = "The bowlers are not having a good day in these conditions";
 					}
@@ -429,7 +429,7 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = "The bowling team have their work cut out here";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 5 && (double)MatchSim.instance.getRunRate() > 7.0)
+					else if (MatchSim.instance.getBattingScore().batWicket < 5 && MatchSim.instance.getRunRate() > 7.0)
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " should score at least 350 here ";
 					}
@@ -475,11 +475,11 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = "400 on the cards here for " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting);
 					}
-					else if ((double)MatchSim.instance.getRunRate() <= 5.5)
+					else if (MatchSim.instance.getRunRate() <= 5.5)
 					{
 						text = "The bowling team have restricted scoring opportunities well";
 					}
-					else if ((double)MatchSim.instance.getRunRate() > 5.5)
+					else if (MatchSim.instance.getRunRate() > 5.5)
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " look set to post a competitive score";
 					}
@@ -521,7 +521,7 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 1)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 2 && (double)MatchSim.instance.getRunRate() > (double)MatchSim.instance.getRequiredRunRate())
+					if (MatchSim.instance.getBattingScore().batWicket < 2 && MatchSim.instance.getRunRate() > MatchSim.instance.getRequiredRunRate())
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " are off to a good start! Let's see if they can keep this up!";
 					}
@@ -548,7 +548,7 @@ public partial class MatchSim : MonoBehaviour
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " cannot afford to lose any more wickets.";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket < 3 && (double)MatchSim.instance.getRunRate() > (double)MatchSim.instance.getRequiredRunRate())
+					else if (MatchSim.instance.getBattingScore().batWicket < 3 && MatchSim.instance.getRunRate() > MatchSim.instance.getRequiredRunRate())
 					{
 						text = MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " seem to be on a roll now!";
 					}
@@ -582,11 +582,11 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 3)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 4 && (double)MatchSim.instance.getRunRate() > (double)MatchSim.instance.getRequiredRunRate())
+					if (MatchSim.instance.getBattingScore().batWicket < 4 && MatchSim.instance.getRunRate() > MatchSim.instance.getRequiredRunRate())
 					{
 						text = "Midway through the 2nd innings. The batting team is looking good for the win!";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket > 3 && (double)MatchSim.instance.getRunRate() < (double)MatchSim.instance.getRequiredRunRate())
+					else if (MatchSim.instance.getBattingScore().batWicket > 3 && MatchSim.instance.getRunRate() < MatchSim.instance.getRequiredRunRate())
 					{
 						text = "Half way through. The bowling team is in charge!";
 					}
@@ -636,15 +636,15 @@ public partial class MatchSim : MonoBehaviour
 				}
 				else if (commentrySeg == 5)
 				{
-					if (MatchSim.instance.getBattingScore().batWicket < 8 && (double)MatchSim.instance.getRunRate() > (double)MatchSim.instance.getRequiredRunRate())
+					if (MatchSim.instance.getBattingScore().batWicket < 8 && MatchSim.instance.getRunRate() > MatchSim.instance.getRequiredRunRate())
 					{
 						text = "The batting team should have the win in the bag!";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket > 7 && (double)MatchSim.instance.getRunRate() < (double)MatchSim.instance.getRequiredRunRate())
+					else if (MatchSim.instance.getBattingScore().batWicket > 7 && MatchSim.instance.getRunRate() < MatchSim.instance.getRequiredRunRate())
 					{
 						text = "The bowling team should be closing this out soon";
 					}
-					else if (MatchSim.instance.getBattingScore().batWicket > 7 && (double)MatchSim.instance.getRunRate() > (double)MatchSim.instance.getRequiredRunRate())
+					else if (MatchSim.instance.getBattingScore().batWicket > 7 && MatchSim.instance.getRunRate() > MatchSim.instance.getRequiredRunRate())
 					{
 						text = "The batsman still might win this if they can hold on to their wickets!";
 					}
