@@ -470,11 +470,6 @@ public class FielderAI : MonoBehaviour
 		
 		ballVelocity.y = 0;
 		Vector3 ballPos = Ball.Instance.transform.position;
-		Vector2 ballVector = new Vector2(ballPos.x,ballPos.z);
-		Vector2 aa = ballVector + (new Vector2(ballVelocity.x,ballVelocity.z).normalized*10);
-		
-		Vector2 cntr = new Vector2(CommonInfo.Instance.fieldCenter.position.x,CommonInfo.Instance.fieldCenter.position.z);
-		Vector2 point = ClosestPointOnLine(ballVector,aa,cntr);
 
 		Vector3 point3d = getShortestPointOnLine(ballPos, ballPos + ballVelocity, CommonInfo.Instance.fieldCenter.position);
 		
