@@ -84,17 +84,17 @@ public partial class MatchSim : MonoBehaviour
 			if (MatchSim.instance.inningsNo == 0)
 			{
 				array = new string[2];
-				int num = UnityEngine.Random.Range(0, 100);
-				float num2 = 4f;
-				int num3 = 1;
+				int roll = UnityEngine.Random.Range(0, 100);
+				float choices = 4f;
+				int choice = 1;
 				WC_MATCH_TYPE matchType = WCFunc.getMatchType();
 				if (matchType == WC_MATCH_TYPE.GROUP)
 				{
 					array[0] = "Welcome fans to this World Cup group match";
-					num = UnityEngine.Random.Range(0, 100);
-					num2 = 2f;
-					num3 = 1;
-					if (num < (int)((double)(100f / num2) * num3++))
+					roll = UnityEngine.Random.Range(0, 100);
+					choices = 2f;
+					choice = 1;
+					if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " is playing " + MatchSim.instance.getTeamName(1) + " today for that all important win";
 					}
@@ -106,18 +106,18 @@ public partial class MatchSim : MonoBehaviour
 				else if (matchType == WC_MATCH_TYPE.QUARTER)
 				{
 					array[0] = "Welcome to this World Cup quarter-final match";
-					num = UnityEngine.Random.Range(0, 100);
-					num2 = 2f;
-					num3 = 1;
-					if (num < (int)((double)(100f / num2) * num3++))
+					roll = UnityEngine.Random.Range(0, 100);
+					choices = 2f;
+					choice = 1;
+					if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " will battle it out here today";
 					}
-					else if (num < (int)((double)(100f / num2) * num3++))
+					else if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = "Both " + MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " desperately want to win today";
 					}
-					else if (num < (int)((double)(100f / num2) * num3++))
+					else if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = "This match will decide who proceeds in the tournament";
 					}
@@ -129,10 +129,10 @@ public partial class MatchSim : MonoBehaviour
 				else if (matchType == WC_MATCH_TYPE.SEMI)
 				{
 					array[0] = " Welcome to this World Cup semi-final match";
-					num = UnityEngine.Random.Range(0, 100);
-					num2 = 2f;
-					num3 = 1;
-					if (num < (int)((double)(100f / num2) * num3++))
+					roll = UnityEngine.Random.Range(0, 100);
+					choices = 2f;
+					choice = 1;
+					if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " are playing for a spot in the finals";
 					}
@@ -144,9 +144,9 @@ public partial class MatchSim : MonoBehaviour
 				else
 				{
 					array[0] = "Welcome to the 2015 World Cup Finals";
-					num2 = 2f;
-					num3 = 1;
-					if (num < (int)((double)(100f / num2) * num3++))
+					choices = 2f;
+					choice = 1;
+					if (roll < (int)((double)(100f / choices) * choice++))
 					{
 						array[1] = MatchSim.instance.getTeamName(0) + " and " + MatchSim.instance.getTeamName(1) + " are playing today for the ultimate prize in cricket";
 					}
@@ -159,8 +159,8 @@ public partial class MatchSim : MonoBehaviour
 			else
 			{
 				string item;
-				int num = UnityEngine.Random.Range(0, 100);
-				if (num < 33)
+				int roll = UnityEngine.Random.Range(0, 100);
+				if (roll < 33)
 				{
 					item = string.Concat(new object[]
 					{
@@ -171,7 +171,7 @@ public partial class MatchSim : MonoBehaviour
 						" runs to win the game"
 					});
 				}
-				else if (num < 66)
+				else if (roll < 66)
 				{
 					item = string.Concat(new object[]
 					{
@@ -208,24 +208,24 @@ public partial class MatchSim : MonoBehaviour
 
 		public int getCommentrySeg()
 		{
-			int num = MatchSim.instance.getBowlingScore().bowlBall / 6;
-			if (num >= 0 && num < 5)
+			int overs = MatchSim.instance.getBowlingScore().bowlBall / 6;
+			if (overs >= 0 && overs < 5)
 			{
 				return 0;
 			}
-			if (num >= 5 && num < 10)
+			if (overs >= 5 && overs < 10)
 			{
 				return 1;
 			}
-			if (num >= 10 && num < 20)
+			if (overs >= 10 && overs < 20)
 			{
 				return 2;
 			}
-			if (num >= 20 && num < 35)
+			if (overs >= 20 && overs < 35)
 			{
 				return 3;
 			}
-			if (num >= 35 && num < 45)
+			if (overs >= 35 && overs < 45)
 			{
 				return 4;
 			}
@@ -245,12 +245,12 @@ public partial class MatchSim : MonoBehaviour
 				{
 					if (DataManager.instance.calender.leagueMatch)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						if (num < 33)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 33)
 						{
 							text = "Thank you for joining us for todays game";
 						}
-						else if (num < 66)
+						else if (roll < 66)
 						{
 							text = "We are expecting a great day's cricket here today";
 						}
@@ -261,8 +261,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else if (DataManager.instance.calender.tournamentMatch)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						if (num < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = "Welcome to this important knock-out game";
 						}
@@ -280,10 +280,10 @@ public partial class MatchSim : MonoBehaviour
 				{
 					if (MatchSim.instance.getBattingScore().batWicket < 1 && MatchSim.instance.getRunRate() > 5f)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						float num2 = 2f;
-						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * num3++))
+						int roll = UnityEngine.Random.Range(0, 100);
+						float choices = 2f;
+						int choice = 1;
+						if (roll < (int)((double)(100f / choices) * choice++))
 						{
 							text = "Team " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " is off to a decent start here";
 						}
@@ -294,10 +294,10 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else if (MatchSim.instance.getBattingScore().batWicket < 1 && MatchSim.instance.getRunRate() > 6.5)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						float num2 = 2f;
-						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * num3++))
+						int roll = UnityEngine.Random.Range(0, 100);
+						float choices = 2f;
+						int choice = 1;
+						if (roll < (int)((double)(100f / choices) * choice++))
 						{
 							text = "Team " + MatchSim.instance.getTeamName(MatchSim.instance.currentBatting) + " is off to a great start here";
 						}
@@ -308,10 +308,10 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else if (MatchSim.instance.getBattingScore().batWicket < 3 && MatchSim.instance.getRunRate() < 5f)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						float num2 = 2f;
-						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * num3++))
+						int roll = UnityEngine.Random.Range(0, 100);
+						float choices = 2f;
+						int choice = 1;
+						if (roll < (int)((double)(100f / choices) * choice++))
 						{
 							text = "Good start by " + MatchSim.instance.getTeamName(MatchSim.instance.currentBowling);
 						}
@@ -322,10 +322,10 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else if (MatchSim.instance.getBattingScore().batWicket > 1 && MatchSim.instance.getRunRate() < 6f)
 					{
-						int num = UnityEngine.Random.Range(0, 100);
-						float num2 = 2f;
-						int num3 = 1;
-						if (num < (int)((double)(100f / num2) * num3++))
+						int roll = UnityEngine.Random.Range(0, 100);
+						float choices = 2f;
+						int choice = 1;
+						if (roll < (int)((double)(100f / choices) * choice++))
 						{
 							text = MatchSim.instance.getTeamName(MatchSim.instance.currentBowling) + " is using the new ball well";
 						}
@@ -443,8 +443,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else
 					{
-						int num4 = UnityEngine.Random.Range(0, 100);
-						if (num4 < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = "Exciting match so far.";
 						}
@@ -489,8 +489,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else
 					{
-						int num4 = UnityEngine.Random.Range(0, 100);
-						if (num4 < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = "Only a few overs left. Expect things to heat up here";
 						}
@@ -505,12 +505,12 @@ public partial class MatchSim : MonoBehaviour
 			{
 				if (commentrySeg == 0)
 				{
-					int num = UnityEngine.Random.Range(0, 100);
-					if (num < 33)
+					int roll = UnityEngine.Random.Range(0, 100);
+					if (roll < 33)
 					{
 						text = "Welcome back to the game. The target is " + (MatchSim.instance.getBowlingScore().batRun + 1) + " runs";
 					}
-					else if (num < 66)
+					else if (roll < 66)
 					{
 						text = "Welcome back! The batting team now has to score " + (MatchSim.instance.getBowlingScore().batRun + 1) + " runs to win the game";
 					}
@@ -531,8 +531,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else
 					{
-						int num4 = UnityEngine.Random.Range(0, 100);
-						if (num4 < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = "Exciting start to the 2nd innings";
 						}
@@ -562,8 +562,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else
 					{
-						int num4 = UnityEngine.Random.Range(0, 100);
-						if (num4 < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = string.Concat(new string[]
 							{
@@ -623,8 +623,8 @@ public partial class MatchSim : MonoBehaviour
 					}
 					else
 					{
-						int num4 = UnityEngine.Random.Range(0, 100);
-						if (num4 < 50)
+						int roll = UnityEngine.Random.Range(0, 100);
+						if (roll < 50)
 						{
 							text = "Even match so far. The last few overs should sort that out";
 						}
@@ -686,26 +686,25 @@ public partial class MatchSim : MonoBehaviour
 
 		public int getCurrentOverSeg()
 		{
-			int num = MatchSim.instance.getBowlingScore().bowlBall / 6 / 5;
-			return num;
+			return MatchSim.instance.getBowlingScore().bowlBall / 6 / 5;
 		}
 
 		public int getCommentrySeg()
 		{
-			int num = MatchSim.instance.getBowlingScore().bowlBall / 6;
-			if (num >= 5 && num < 10)
+			int overs = MatchSim.instance.getBowlingScore().bowlBall / 6;
+			if (overs >= 5 && overs < 10)
 			{
 				return 1;
 			}
-			if (num >= 10 && num < 20)
+			if (overs >= 10 && overs < 20)
 			{
 				return 2;
 			}
-			if (num >= 20 && num < 35)
+			if (overs >= 20 && overs < 35)
 			{
 				return 3;
 			}
-			if (num >= 35 && num < 45)
+			if (overs >= 35 && overs < 45)
 			{
 				return 4;
 			}
@@ -768,15 +767,15 @@ public partial class MatchSim : MonoBehaviour
 			}
 			else
 			{
-				int num = 0;
-				foreach (int num2 in MatchSim.instance.dictScore.Keys)
+				int runs = 0;
+				foreach (int score in MatchSim.instance.dictScore.Keys)
 				{
-					if (num2 > 0)
+					if (score > 0)
 					{
-						num += num2 * MatchSim.instance.dictScore[num2];
+						runs += score * MatchSim.instance.dictScore[score];
 					}
 				}
-				text = num + " runs";
+				text = runs + " runs";
 			}
 			text = text + " in last " + MatchSim.instance.dictScoreBallCount / 6 + " over";
 			MatchSim.instance.clearScore();
