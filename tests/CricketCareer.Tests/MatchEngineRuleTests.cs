@@ -1,4 +1,4 @@
-// Rules of the simulated match: ball outcomes from the density tables, commentary lines.
+// Rules of the simulated match: ball outcomes from the density tables, the bowling skill after dot balls, commentary lines.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -18,6 +18,19 @@ public class MatchEngineRuleTests
 		Assert.All (picks, p => Assert.True (d [p] > 0));
 		Assert.InRange (picks.Count (p => p == -1), 40, 130);	// ~4 %
 		Assert.Equal (6, Utility.chooseFromDensity (new Dictionary<int, float> { { 4, 0 }, { 6, 1 }, { -1, -2 } }));
+	}
+
+	[Fact]
+	public void TheBowlersDotBallsRaiseHisBowlingSkillForTheNextBall ()
+	{
+		var sim = new MatchSim ();
+		sim.userPlayInfo = new MatchSim.UserPlayInfo ();
+		for (int i = 0; i < 30; i++)
+			sim.userPlayInfo.recordScoreBowl (0, false, false);
+		float skill = 50f;
+		sim.modify_bowl_skill (ref skill);
+		// 30 dots of 60 give +0.5, weighted 0.4, times 15 points
+		Assert.Equal (53f, skill, 3);
 	}
 
 	[Fact]

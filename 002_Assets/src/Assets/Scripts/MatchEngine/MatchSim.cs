@@ -597,7 +597,7 @@ public partial class MatchSim : MonoBehaviour
     //positive better
     private float getBowlSkillEffectDot()
     {
-        int dot = userPlayInfo.playerBatDot;
+        int dot = userPlayInfo.playerBowlDot;
         return Utility.range(0, 60, 0, 1, dot);
     }
 }
